@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+
+namespace ZenlaTo
+{
+	/// <summary>
+	/// Appends lines to the application log file
+	/// </summary>
+	public class AppLog
+	{
+		private AppLog(){}
+
+		public static string FilePath = "\\My Documents\\ZenlaTo\\Log.txt";
+
+		// mutex/monitor - protects TextWriter Write & Flush 
+		private static object o = new Object(); 
+
+		public static void WriteLine(string line)
+		{
+			// Any failure, such as a missing folder, is dropped so logging never throws to the
+			// caller.
+			try
+			{
+				// Opens, writes and closes on every call, so the file is never held open between
+				// lines.
+				lock (o) // mutex/monitor - protects TextWriter Write & Flush 
+				{
+					StreamWriter w = new StreamWriter(FilePath, true); // .Net default is UTF8
+					w.WriteLine(line);    
+					w.Flush();
+					w.Close(); 
+				}
+			}
+			catch {}
+		}
+	}
+}
