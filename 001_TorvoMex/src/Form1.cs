@@ -153,11 +153,11 @@ namespace TorvoMex
                     }
                 }
 
-                tbENNorth.Text = yOffSet.ToString();
-                tbENWest.Text = xOffSet.ToString();
+                tbENNorth.Text = xOffSet.ToString();
+                tbENWest.Text = yOffSet.ToString();
 
-                tbENSouth.Text = Convert.ToString(yOffSet - (scaleY * Image.FromFile(txtImagePath.Text).Width));
-                tbENEast.Text = Convert.ToString(xOffSet + (scaleX * Image.FromFile(txtImagePath.Text).Height));
+                tbENSouth.Text = Convert.ToString(xOffSet + (scaleX * Image.FromFile(txtImagePath.Text).Height));
+                tbENEast.Text = Convert.ToString(yOffSet + (scaleY * Image.FromFile(txtImagePath.Text).Width));
 
                 // The name match is exact. If no item matches, the grid selection is left as it
                 // was.
