@@ -70,7 +70,7 @@ namespace ZenlaTo
     {
       try
       {
-        AppLog.GetInstance().WriteLine("Map Bounding Box Scale Map");
+        AppLog.WriteLine("Map Bounding Box Scale Map");
         bool bDatumCoordinateSystem = false;
         if (Ymax <= 90 && Ymin >= -90 && Xmax <= 180 && Xmin >= -180) { bDatumCoordinateSystem = true; }
         Position p1 = new Position();
@@ -115,7 +115,7 @@ namespace ZenlaTo
       }
       catch (Exception e)
       {
-        AppLog.GetInstance().WriteLine("Scale Map Error: " + e.Message);
+        AppLog.WriteLine("Scale Map Error: " + e.Message);
       }
     
     }

@@ -8,10 +8,7 @@ using System.Data;
 using System.IO;
 // Custom Namespaces
 using ZenlaTo.Lib;
-using ZenlaTo.Tools;
-using Window;
 using NORSALIO.ColorButton;
-using ColorButton;
 
 namespace ZenlaTo
 {

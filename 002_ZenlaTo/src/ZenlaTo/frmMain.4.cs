@@ -4,6 +4,7 @@ using System.Collections;
 using System.Windows.Forms;
 using GpsToolsNET;
 using GpsViewNET;
+using Label = GpsViewNET.Label;
 using GpsShapeNET;
 
 namespace ZenlaTo
@@ -63,7 +64,7 @@ namespace ZenlaTo
                     AppLog.WriteLine("sample.WriteToXML Complete: " + oSample.WriteToXML().ToString());
 
                     // Can't call crop scout if it is missing
-                    if (ZenlaTo.CropScout.FenlezaInterface.GPSScoutExists() == false)
+                    if (ZenlaTo.CropScout.FairportInterface.GPSScoutExists() == false)
                     {
                         MessageBox.Show(@"Fenleza Crop Scout .NET does not seem to be installed.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                         System.IO.File.Delete(oSample.CommandFileFullPath);
@@ -73,7 +74,7 @@ namespace ZenlaTo
                     AppLog.WriteLine("Call Crop Scout...");
 
                     // Call Crop Scout
-                    ZenlaTo.CropScout.FenlezaInterface.CallGPSScout();
+                    ZenlaTo.CropScout.FairportInterface.CallGPSScout();
 
                     AppLog.WriteLine("Crop Scout Called");
 

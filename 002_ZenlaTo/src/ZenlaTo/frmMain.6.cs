@@ -538,7 +538,7 @@ namespace ZenlaTo
             this.lblGPSStatus.Location = new System.Drawing.Point(34, 23);
             this.lblGPSStatus.Name = "lblGPSStatus";
             this.lblGPSStatus.Size = new System.Drawing.Size(71, 15);
-            this.lblGPSStatus.Text = this._StringGpsIdle;
+            this.lblGPSStatus.Text = _StringGpsIdle;
             // 
             // label1
             // 
@@ -552,7 +552,7 @@ namespace ZenlaTo
             this.lblLiveObject.Location = new System.Drawing.Point(151, 16);
             this.lblLiveObject.Name = "lblLiveObject";
             this.lblLiveObject.Size = new System.Drawing.Size(85, 15);
-            this.lblLiveObject.Text = this._StringUnknown;
+            this.lblLiveObject.Text = _StringUnknown;
             this.lblLiveObject.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
             // lblAutoSave
@@ -1009,7 +1009,7 @@ namespace ZenlaTo
             this.lblDrawObject.Location = new System.Drawing.Point(165, 9);
             this.lblDrawObject.Name = "lblDrawObject";
             this.lblDrawObject.Size = new System.Drawing.Size(71, 14);
-            this.lblDrawObject.Text = this._StringUnknown;
+            this.lblDrawObject.Text = _StringUnknown;
             this.lblDrawObject.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
             // CurrentMap

@@ -40,7 +40,8 @@ namespace ZenlaTo
             Live,
             Draw,
             GoTo,
-            CropScout
+            CropScout,
+            Edit
         }
 
         #endregion Nested Classes, Delegates, and Enums

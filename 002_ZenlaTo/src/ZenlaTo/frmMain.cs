@@ -11,6 +11,7 @@ using GpsToolsNET;
 using GpsViewNET;
 using GpsShapeNET;
 using NORSALIO.ColorButton;
+using NORSALIO.Utils.WindowsCE.PocketPC;
 
 namespace ZenlaTo
 {
@@ -157,15 +158,13 @@ namespace ZenlaTo
 		static extern int CreateProcess(string strImageName, string strCmdLine, IntPtr pProcessAttributes, IntPtr pThreadAttributes, int bInheritsHandle, int wCreationFlags, IntPtr pEnvironment, IntPtr pCurrentDir, byte[] bArray, ZenlaTo.Lib.ProcessInfo oProc);
 
 		// Internal Variables
-		private MapBoundingBox _MapBoundingBox = new MapBoundingBox();
+		private Lib.MapBoundingBox _MapBoundingBox = new Lib.MapBoundingBox();
 		public bool _IsDemo = true;
 
 		// Mapping modes
-		enum MappingMode{Draw,Measure,Position,Live,CompassLive,CropScout,GoTo};
 		private MappingMode _CurrentMappingMode = MappingMode.Draw;
 
 		// Current functions
-		enum Function{Center,AddNode,DeleteNode,Properties};
 		private Function _CurrentFunction = Function.Center;
 
 		// Button Colors

@@ -4,7 +4,6 @@ using GpsShapeNET;
 using ZenlaTo.CropScout;
 using System.Data;
 using System.Windows.Forms;
-using GpsTextNumberNET;
 using System.IO;
 
 namespace ZenlaTo.Lib

@@ -92,7 +92,7 @@ namespace ZenlaTo.Lib
       }
       catch(Exception e)
       {
-        AppLog.GetInstance().WriteLine("Error writing settings to file: " + e.Message);
+        AppLog.WriteLine("Error writing settings to file: " + e.Message);
       }
       finally
       {

@@ -17,7 +17,6 @@ namespace ZenlaTo.Lib
         /// </summary>
         private ZenlaToData()
         {
-            _AppLog = AppLog.GetInstance();
             ReadFromXML();
             CreateSettingsTable();
         }
@@ -66,17 +65,17 @@ namespace ZenlaTo.Lib
         {
             if (!this.Tables.Contains("Settings"))
             {
-                _AppLog.WriteLine("Creating Settings table");
+                AppLog.WriteLine("Creating Settings table");
                 Tables.Add("Settings");
             }
             if (!this.Tables["Settings"].Columns.Contains("Field"))
             {
-                _AppLog.WriteLine("Creating Column: 'Field'");
+                AppLog.WriteLine("Creating Column: 'Field'");
                 this.Tables["Settings"].Columns.Add(new DataColumn("Field"));
             }
             if (!this.Tables["Settings"].Columns.Contains("Value"))
             {
-                _AppLog.WriteLine("Creating Column: 'Value'");
+                AppLog.WriteLine("Creating Column: 'Value'");
                 this.Tables["Settings"].Columns.Add(new DataColumn("Value"));
             }
             // If MapsPath already exists, this row is never added and no row is added to the
@@ -182,8 +181,8 @@ namespace ZenlaTo.Lib
         {
             if (File.Exists(@"\My Documents\ZenlaTo\Settings.xml"))
             {
-                this._AppLog.WriteLine("-------------------------------------------");
-                this._AppLog.WriteLine(@"Reading: \My Documents\ZenlaTo\Settings.xml");
+                AppLog.WriteLine("-------------------------------------------");
+                AppLog.WriteLine(@"Reading: \My Documents\ZenlaTo\Settings.xml");
                 FileStream _ReadStream = new FileStream(@"\My Documents\ZenlaTo\Settings.xml", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 this.ReadXml(_ReadStream);
                 _ReadStream.Close();
