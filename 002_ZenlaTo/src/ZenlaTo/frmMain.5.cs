@@ -306,15 +306,14 @@ namespace ZenlaTo
                         if (MessageBox.Show("Start GPS now?\nYou will need to tap the 'Start' button again.", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                         {
                             // A port or baud of 0 is passed to the parser for the "Auto" setting.
-                            // Any other setting must parse as a number, or Convert throws and the
-                            // message box shows the error.
+                            // Any other port is stored as "COM n" and passed as n.
                             if (_Settings.GPSPort == "Auto")
                             {
                                 _NMEAParser.ComPort = 0;
                             }
                             else
                             {
-                                _NMEAParser.ComPort = Convert.ToInt16(_Settings.GPSPort);
+                                _NMEAParser.ComPort = Convert.ToInt16(_Settings.GPSPort.Replace("COM", ""));
                             }
                             if (_Settings.GPSBaud == "Auto")
                             {
@@ -423,9 +422,9 @@ namespace ZenlaTo
 
         private void btnWayPoint_Click(object sender, System.EventArgs e)
         {
-            // A waypoint is only flagged here while not mapping. The flag is handled later, on a
-            // GPS fix.
-            if (_CurrentMappingMode == MappingMode.Idle)
+            // A waypoint is only flagged here in Live mode while no shape is being recorded. The
+            // flag is handled later, on a GPS fix.
+            if (_CurrentMappingMode == MappingMode.Live && !_LiveMapOn)
             {
                 _DropWayPoint = true;
             }

@@ -1272,6 +1272,7 @@ namespace ZenlaTo
             this.pnlCompass.Location = new System.Drawing.Point(0, 0);
             this.pnlCompass.Name = "pnlCompass";
             this.pnlCompass.Size = new System.Drawing.Size(240, 268);
+            this.pnlCompass.Visible = false;
             this.pnlCompass.Resize += new System.EventHandler(this.pnlCompass_Resize);
             // 
             // pbCompassGPSActivityIndicator
