@@ -122,6 +122,35 @@ namespace Google.KML
         }
     }
     /// <summary>
+    /// Longitude-style angle limited to -180..180, inclusive at both ends. Out-of-range values
+    /// throw, just as in geAngle90.
+    /// </summary>
+    public struct geAngle180
+    {
+        private double _value;
+        public double Value
+        {
+            get { return _value; }
+            set { setValue(value); }
+        }
+        public geAngle180(double value)
+        {
+            _value = value;
+            setValue(value);
+        }
+        private void setValue(double newValue)
+        {
+            if (newValue >= -180 && newValue <= 180)
+                _value = newValue;
+            else
+                throw new Exception("Value must be >= -180 and <= 180.");
+        }
+        public override string ToString()
+        {
+            return Value.ToString(CultureInfo.InvariantCulture);
+        }
+    }
+    /// <summary>
     /// Angle limited to -360..360, inclusive at both ends. Out-of-range values throw, just as in
     /// geAngle90.
     /// </summary>
