@@ -559,6 +559,7 @@ namespace ZenlaTo
         public void StartSplash()
         {
             _RegoSplash = new frmRegoSplash(this);
+            _RegoSplash.CloseRequested += (s, e) => CloseSplash();
             Application.Run(_RegoSplash);
         }
 
