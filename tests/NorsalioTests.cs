@@ -1,0 +1,48 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+using static Tests.WinForms;
+
+namespace Tests
+{
+    [Collection("WinForms")]
+    public class NorsalioTests
+    {
+        // Click comes on the release of Return, not on its press, and not on other keys.
+        [Fact]
+        public void ColorButton_ClicksWhenReturnIsReleased()
+        {
+            Run(() =>
+            {
+                using (var button = new NORSALIO.ColorButton.ColorButton())
+                {
+                    int clicks = 0;
+                    button.Click += (s, e) => clicks++;
+                    Call(button, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                    Assert.Equal(0, clicks);
+                    Call(button, "OnKeyUp", new KeyEventArgs(Keys.Return));
+                    Assert.Equal(1, clicks);
+                    Call(button, "OnKeyUp", new KeyEventArgs(Keys.A));
+                    Assert.Equal(1, clicks);
+                }
+            });
+        }
+
+        // Minimum and Maximum themselves are in range; one past either end throws and keeps Value.
+        [Fact]
+        public void ProgressBar_RejectsValueOutOfRange()
+        {
+            Run(() =>
+            {
+                using (var bar = new NORSALIO.ProgressBar.ProgressBar { Minimum = 10, Maximum = 20 })
+                {
+                    bar.Value = 10;
+                    bar.Value = 20;
+                    Assert.ThrowsAny<Exception>(() => bar.Value = 21);
+                    Assert.ThrowsAny<Exception>(() => bar.Value = 9);
+                    Assert.Equal(20, bar.Value);
+                }
+            });
+        }
+    }
+}
