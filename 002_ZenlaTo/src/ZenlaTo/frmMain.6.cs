@@ -1236,6 +1236,7 @@ namespace ZenlaTo
             // toolBar1
             // 
             this.toolBar1.Name = "toolBar1";
+            this.toolBar1.Visible = false;
             // 
             // imageListMain
             // 
