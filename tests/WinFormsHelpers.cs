@@ -22,6 +22,7 @@ namespace Tests
     public class Modal
     {
         public string Caption, Text;   // Text is the message of a message box, else the labels' text
+        public Form Form;              // the managed form (Mono), so an answer can fill it in first
         public override string ToString() => Caption + ": " + Text;
     }
 
@@ -78,7 +79,7 @@ namespace Tests
                 if (!f.Modal || !f.Visible || !handled.Add(f)) continue;
                 var text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) as string
                            ?? string.Join("\n", AllControls(f).OfType<Label>().Select(l => l.Text));
-                var m = new Modal { Caption = f.Text, Text = text };
+                var m = new Modal { Caption = f.Text, Text = text, Form = f };
                 seen.Add(m);
                 f.DialogResult = answer(m);
             }

@@ -209,6 +209,7 @@ namespace ZenlaTo
         {
             if (this.btnOK.Text.Length > 0)
             {
+                _WaypointPrefixList.SaveToXML();
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             }

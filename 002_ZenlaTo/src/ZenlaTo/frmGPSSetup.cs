@@ -645,6 +645,7 @@ namespace ZenlaTo
                 _Settings.GPSBaud = ddBaudRate.SelectedItem.ToString();
             if (ddPort.SelectedItem != null)
                 _Settings.GPSPort = ddPort.SelectedItem.ToString();
+            _Settings.SaveToXML();
             // Removing through a new delegate works because delegates compare equal when their
             // target and method match.
             _NMEAParser.Generic -= new GpsToolsNET.Generic(objParser_Generic);

@@ -1,0 +1,302 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.IO;
+
+namespace ZenlaTo
+{
+	/// <summary>
+	/// Asks for the name, layer group (a folder under the maps path) and type of a new layer. OK
+	/// creates the group folder, so the layer can be saved into it.
+	/// </summary>
+	internal class frmNewLayer : System.Windows.Forms.Form
+	{
+		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.Panel panel2;
+		private System.Windows.Forms.Panel pnlHeader;
+		private System.Windows.Forms.Label lblTitle;
+		private System.Windows.Forms.Label lblName;
+		private System.Windows.Forms.TextBox txtName;
+		private System.Windows.Forms.Label lblGroup;
+		private System.Windows.Forms.ComboBox cboGroup;
+		private System.Windows.Forms.Label lblType;
+		private System.Windows.Forms.ComboBox cboType;
+		private string _DefaultPath = "";
+		private NORSALIO.ColorButton.ColorButton btnOK;
+		private NORSALIO.ColorButton.ColorButton btnCancel;
+		private Point _MousePos;
+		private Point _FormPos;
+		private bool _Dragging = false;
+
+		/// <summary>
+		/// Gets or Sets the form title
+		/// </summary>
+		public string Title
+		{
+			get { return lblTitle.Text; }
+			set { lblTitle.Text = value; }
+		}
+		/// <summary>
+		/// The layer name
+		/// </summary>
+		public new string Name
+		{
+			get { return txtName.Text; }
+			set { txtName.Text = value; }
+		}
+		/// <summary>
+		/// The maps path; its folders are offered as layer groups
+		/// </summary>
+		public string DefaultPath
+		{
+			set
+			{
+				_DefaultPath = value;
+				cboGroup.Items.Clear();
+				if (!Directory.Exists(value)) return;
+				foreach (string dir in Directory.GetDirectories(value))
+				{
+					cboGroup.Items.Add(Path.GetFileName(dir));
+				}
+				if (cboGroup.Items.Count > 0) cboGroup.SelectedIndex = 0;
+			}
+		}
+		/// <summary>
+		/// The folder under DefaultPath that the layer goes into
+		/// </summary>
+		public string LayerGroupName
+		{
+			get { return cboGroup.Text; }
+		}
+		/// <summary>
+		/// Polygon, Line, Ellipse, Label or Point
+		/// </summary>
+		public string LayerType
+		{
+			get { return cboType.Text; }
+		}
+
+		public frmNewLayer()
+		{
+			InitializeComponent();
+			cboType.SelectedIndex = 0;
+		}
+
+		protected override void Dispose( bool disposing )
+		{
+			base.Dispose( disposing );
+		}
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			this.panel1 = new System.Windows.Forms.Panel();
+			this.pnlHeader = new System.Windows.Forms.Panel();
+			this.lblTitle = new System.Windows.Forms.Label();
+			this.panel2 = new System.Windows.Forms.Panel();
+			this.lblName = new System.Windows.Forms.Label();
+			this.txtName = new System.Windows.Forms.TextBox();
+			this.lblGroup = new System.Windows.Forms.Label();
+			this.cboGroup = new System.Windows.Forms.ComboBox();
+			this.lblType = new System.Windows.Forms.Label();
+			this.cboType = new System.Windows.Forms.ComboBox();
+			this.btnOK = new NORSALIO.ColorButton.ColorButton();
+			this.btnCancel = new NORSALIO.ColorButton.ColorButton();
+			this.panel1.SuspendLayout();
+			this.pnlHeader.SuspendLayout();
+			this.panel2.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// panel1
+			// 
+			this.panel1.BackColor = System.Drawing.Color.Black;
+			this.panel1.Controls.Add(this.pnlHeader);
+			this.panel1.Controls.Add(this.panel2);
+			this.panel1.Location = new System.Drawing.Point(0, 0);
+			this.panel1.Name = "panel1";
+			this.panel1.Size = new System.Drawing.Size(222, 184);
+			// 
+			// pnlHeader
+			// 
+			this.pnlHeader.BackColor = System.Drawing.SystemColors.ActiveCaption;
+			this.pnlHeader.Controls.Add(this.lblTitle);
+			this.pnlHeader.Location = new System.Drawing.Point(1, 1);
+			this.pnlHeader.Name = "pnlHeader";
+			this.pnlHeader.Size = new System.Drawing.Size(220, 21);
+			this.pnlHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pnlHeader_MouseDown);
+			this.pnlHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pnlHeader_MouseMove);
+			this.pnlHeader.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pnlHeader_MouseUp);
+			// 
+			// lblTitle
+			// 
+			this.lblTitle.BackColor = System.Drawing.SystemColors.ActiveCaption;
+			this.lblTitle.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+			this.lblTitle.Location = new System.Drawing.Point(5, 3);
+			this.lblTitle.Name = "lblTitle";
+			this.lblTitle.Size = new System.Drawing.Size(212, 16);
+			// 
+			// panel2
+			// 
+			this.panel2.BackColor = System.Drawing.Color.White;
+			this.panel2.Controls.Add(this.lblName);
+			this.panel2.Controls.Add(this.txtName);
+			this.panel2.Controls.Add(this.lblGroup);
+			this.panel2.Controls.Add(this.cboGroup);
+			this.panel2.Controls.Add(this.lblType);
+			this.panel2.Controls.Add(this.cboType);
+			this.panel2.Controls.Add(this.btnOK);
+			this.panel2.Controls.Add(this.btnCancel);
+			this.panel2.Location = new System.Drawing.Point(1, 23);
+			this.panel2.Name = "panel2";
+			this.panel2.Size = new System.Drawing.Size(220, 160);
+			// 
+			// lblName
+			// 
+			this.lblName.Location = new System.Drawing.Point(4, 6);
+			this.lblName.Name = "lblName";
+			this.lblName.Size = new System.Drawing.Size(212, 16);
+			this.lblName.Text = "Name:";
+			// 
+			// txtName
+			// 
+			this.txtName.Location = new System.Drawing.Point(4, 22);
+			this.txtName.Name = "txtName";
+			this.txtName.Size = new System.Drawing.Size(212, 21);
+			this.txtName.TabIndex = 0;
+			this.txtName.Text = "New Layer";
+			// 
+			// lblGroup
+			// 
+			this.lblGroup.Location = new System.Drawing.Point(4, 48);
+			this.lblGroup.Name = "lblGroup";
+			this.lblGroup.Size = new System.Drawing.Size(212, 16);
+			this.lblGroup.Text = "Layer Group:";
+			// 
+			// cboGroup
+			// 
+			this.cboGroup.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
+			this.cboGroup.Location = new System.Drawing.Point(4, 64);
+			this.cboGroup.Name = "cboGroup";
+			this.cboGroup.Size = new System.Drawing.Size(212, 22);
+			this.cboGroup.TabIndex = 1;
+			// 
+			// lblType
+			// 
+			this.lblType.Location = new System.Drawing.Point(4, 90);
+			this.lblType.Name = "lblType";
+			this.lblType.Size = new System.Drawing.Size(212, 16);
+			this.lblType.Text = "Type:";
+			// 
+			// cboType
+			// 
+			this.cboType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cboType.Location = new System.Drawing.Point(4, 106);
+			this.cboType.Name = "cboType";
+			this.cboType.Size = new System.Drawing.Size(212, 22);
+			this.cboType.TabIndex = 2;
+			this.cboType.Items.AddRange(new object[] {
+				"Polygon",
+				"Line",
+				"Ellipse",
+				"Label",
+				"Point"});
+			// 
+			// btnOK
+			// 
+			this.btnOK.Align = NORSALIO.ColorButton.ButtonAlign.Center;
+			this.btnOK.BackColor = System.Drawing.Color.LightBlue;
+			this.btnOK.DrawGradient = true;
+			this.btnOK.GradientDirection = NORSALIO.ColorButton.Direction.Vertical;
+			this.btnOK.Location = new System.Drawing.Point(142, 136);
+			this.btnOK.Name = "btnOK";
+			this.btnOK.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
+			this.btnOK.Size = new System.Drawing.Size(72, 18);
+			this.btnOK.TabIndex = 20;
+			this.btnOK.Text = "OK";
+			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+			// 
+			// btnCancel
+			// 
+			this.btnCancel.Align = NORSALIO.ColorButton.ButtonAlign.Center;
+			this.btnCancel.BackColor = System.Drawing.Color.LightBlue;
+			this.btnCancel.DrawGradient = true;
+			this.btnCancel.GradientDirection = NORSALIO.ColorButton.Direction.Vertical;
+			this.btnCancel.Location = new System.Drawing.Point(56, 136);
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
+			this.btnCancel.Size = new System.Drawing.Size(72, 18);
+			this.btnCancel.TabIndex = 21;
+			this.btnCancel.Text = "Cancel";
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			// 
+			// frmNewLayer
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+			this.ClientSize = new System.Drawing.Size(222, 184);
+			this.ControlBox = false;
+			this.Controls.Add(this.panel1);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+			this.MinimizeBox = false;
+			this.TopMost = true;
+			this.Load += new System.EventHandler(this.frmNewLayer_Load);
+			this.panel1.ResumeLayout(false);
+			this.pnlHeader.ResumeLayout(false);
+			this.panel2.ResumeLayout(false);
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+		private void btnOK_Click(object sender, System.EventArgs e)
+		{
+			if (LayerGroupName.Trim().Length == 0)
+			{
+				MessageBox.Show("Please enter a layer group.", "ZenlaTo");
+				return;
+			}
+			try
+			{
+				Directory.CreateDirectory(_DefaultPath + LayerGroupName);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Unable to create layer group: " + LayerGroupName + "\n" + ex.Message, "ZenlaTo");
+				return;
+			}
+			this.DialogResult = DialogResult.OK;
+			this.Close();
+		}
+
+		private void btnCancel_Click(object sender, System.EventArgs e)
+		{
+			this.DialogResult = DialogResult.Cancel;
+			this.Close();
+		}
+
+		private void frmNewLayer_Load(object sender, System.EventArgs e)
+		{
+			Rectangle r = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+			this.Location = new Point((r.Width - this.Width)/2,(r.Height - this.Height)/2);
+		}
+
+		private void pnlHeader_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			_Dragging = true;
+			_MousePos = panel1.PointToScreen(new Point(e.X,e.Y));
+			_FormPos = this.Location;
+		}
+
+		private void pnlHeader_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if(_Dragging==false) return;
+			Point newMousePos = panel1.PointToScreen(new Point(e.X,e.Y));
+			this.Left = _FormPos.X + (newMousePos.X - _MousePos.X);
+			this.Top = _FormPos.Y + (newMousePos.Y - _MousePos.Y);
+		}
+
+		private void pnlHeader_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			_Dragging = false;
+		}
+	}
+}
