@@ -53,6 +53,10 @@ namespace Tests
                         try { CloseModals(handled, seen, answer); }
                         catch (Exception ex) { error = error ?? ExceptionDispatchInfo.Capture(ex); }
                     };
+                    // Mono parks a timer started on a thread that has no message queue yet, and the
+                    // next thread to activate any window takes it (e.g. ZenlaTo's splash thread,
+                    // whose end then stops it). DoEvents makes this thread's queue first.
+                    Application.DoEvents();
                     timer.Start();
                     try { body(); }
                     catch (Exception ex) { error = error ?? ExceptionDispatchInfo.Capture(ex); }

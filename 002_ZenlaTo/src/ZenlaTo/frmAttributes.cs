@@ -347,16 +347,16 @@ namespace ZenlaTo
 		private void SetGridDataSource()
 		{
 			AppLog.WriteLine("Apply data to grid");
-			// The table passed in must contain the shape ID column. Mapping it as Hidden keeps it
-			// out of the grid's column layout.
-			_AttributesTable.Columns[MapFileInfo.MapShapeIDField].ColumnMapping = System.Data.MappingType.Hidden;
+			// The table passed in must contain the shape ID column. It stays in the grid's column
+			// layout (a Hidden mapping would drop its column style), so grid column numbers are
+			// the table's column indexes, as dgAttributes_Click expects.
 			dgAttributes.DataSource = _AttributesTable;
 
 			DataGridTableStyle myGridTable = new DataGridTableStyle();
 			dgAttributes.TableStyles.Clear();
 			dgAttributes.TableStyles.Add(myGridTable);
 			// The column styles are filled from the table already bound as DataSource, so the
-			// style is added after binding. Width 0 hides the shape ID column in the grid too.
+			// style is added after binding. Width 0 hides the shape ID column in the grid.
 			myGridTable.GridColumnStyles[MapFileInfo.MapShapeIDField].Width = 0;
 		}
 		/// <summary>

@@ -176,6 +176,7 @@ namespace ZenlaTo
                     {
                         _Shape.DatumGridTemplate = DatumGridTemplate;
                         _MapShape = CurrentMap.NewMapShape(_Shape);
+                        int rowObjectID = _MapShape.ID;
                         switch (shapeFile.ShapeFileType)
                         {
                             case ShapeFileType.Point:
@@ -188,6 +189,7 @@ namespace ZenlaTo
                                     if (((mapFileInfo.AttributeTable.Rows[lylabeltextshapeindex])[mapFileInfo.LabelField].ToString().Trim()).Length > 0)
                                     {
                                         var label = CurrentMap.NewLabel();
+                                        rowObjectID = label.ID;
                                         label.Position = _Shape.Position;
                                         label.TextFont.Size = _Settings.TextFontSize;
                                         label.Text = (mapFileInfo.AttributeTable.Rows[lylabeltextshapeindex])[mapFileInfo.LabelField].ToString().Trim(); 
@@ -238,9 +240,10 @@ namespace ZenlaTo
                         }
 
 
-                        // Records which map shape belongs to attribute row N, so a selection on
-                        // the map can be traced back to its DBF row.
-                        mapFileInfo.InsertMapeShapeIDToAttributeTable(_MapShape.ID, lylabeltextshapeindex);
+                        // Records which map shape (or, on a label layer, which label) belongs to
+                        // attribute row N, so a selection on the map can be traced back to its DBF
+                        // row and Delete removes that row.
+                        mapFileInfo.InsertMapeShapeIDToAttributeTable(rowObjectID, lylabeltextshapeindex);
 
                         AppLog.WriteLine("Loaded Shape: " + shapeFile.ShapeFileType + "; ShapeID: " + _Shape.ShapeID + "; MapShapeID: " + _MapShape.ID + "; Item: " + lylabeltextshapeindex);
 
@@ -752,7 +755,8 @@ namespace ZenlaTo
 
         /// <summary>
         /// Returns the area of the closed ring through the shape's nodes in square metres, using
-        /// spherical Mercator metres. It returns 0 if the area calculation throws.
+        /// spherical Mercator metres scaled back to the ground (Mercator stretches areas by 1/cos²
+        /// of the latitude). It returns 0 if the area calculation throws.
         /// </summary>
         public double GetArea(Shape shape)
         {
@@ -778,6 +782,7 @@ namespace ZenlaTo
             polygon.NewNode();
             polygon.Position = shape.Position.Copy(); // in grid mercator
             polygon.PartIndex = 0;
+            double mercatorToGround = Math.Pow(Math.Cos(shape.Position.Latitude * Math.PI / 180), 2);
 
             try
             {
@@ -786,13 +791,13 @@ namespace ZenlaTo
                 // go through Math.Abs, so winding direction never gives a negative value.
                 if (polygon.IsCleanPolygon)
                 {
-                    return (Math.Abs(polygon.PartArea()));
+                    return (Math.Abs(polygon.PartArea()) * mercatorToGround);
                 }
                 else
                 {
                     AppLog.WriteLine("Invert Shape for area");
                     polygon.InvertPart();
-                    return (Math.Abs(polygon.PartArea()));
+                    return (Math.Abs(polygon.PartArea()) * mercatorToGround);
                 }
             }
             catch (Exception ex)
@@ -843,7 +848,7 @@ namespace ZenlaTo
             {
                 if (_Settings.MeasurementSystem == "U.S.")
                 {
-                    return "0 y";
+                    return "0 yd";
                 }
                 else
                 {
@@ -888,7 +893,7 @@ namespace ZenlaTo
             {
                 if (_Settings.MeasurementSystem == "U.S.")
                 {
-                    return "0 y2";
+                    return "0 yd2";
                 }
                 else
                 {
@@ -933,7 +938,7 @@ namespace ZenlaTo
             {
                 if (_Settings.MeasurementSystem == "U.S.")
                 {
-                    return "0 y2";
+                    return "0 yd2";
                 }
                 else
                 {

@@ -175,6 +175,11 @@ namespace ZenlaTo
                             CenterMap(Button, Shift, objPosition, objPoint);
                             break;
 
+                        case frmMain.Function.Position:
+                            // A press on a map object arrives here instead of through OnMouseDown.
+                            if (objDrawObject != null) DisplayPosition(objPosition);
+                            break;
+
                         case frmMain.Function.Measure:
                             AppLog.WriteLine("----------------------");
                             MeasureDistance(Button, Shift, objPosition, objPoint);

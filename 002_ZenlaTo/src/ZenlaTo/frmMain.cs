@@ -239,6 +239,9 @@ namespace ZenlaTo
 
 					// Display splash screen
 					Thread splashThread = new Thread(new ThreadStart(this.StartSplash));
+					// Background, so a splash still up when the main form exits does not keep the
+					// process running.
+					splashThread.IsBackground = true;
 					splashThread.Start();
 				}
 
@@ -624,12 +627,11 @@ namespace ZenlaTo
 						{
 							// Need to offset the position to the correct spot (measured in metres)
 							double tOffsetDirection = _CurrentHeading;
-							// LiveOffset is taken to be in metres. With "U.S." it is converted to
-							// feet before being passed to Move.
+							// LiveOffset is in metres, or in feet with "U.S."; Move takes metres.
 							double tOffsetDistance = Convert.ToDouble(_Settings.LiveOffset);
 							if(_Settings.MeasurementSystem == "U.S.")
 							{
-								tOffsetDistance = NumericConverter.MetresToFeet(tOffsetDistance);
+								tOffsetDistance = tOffsetDistance / NumericConverter.MetresToFeet(1);
 							}
 
 							// Add adjust for right or left side mounting
@@ -683,10 +685,9 @@ namespace ZenlaTo
 								}
 								if(_Settings.LiveAutoPointMode == "Direction")
 								{
-									// This is a plain difference with no wrap-around. Turning from
-									// 359° to 1° counts as 358°, so with a threshold of 10 a node
-									// is added.
-									if(Math.Abs(_CurrentHeading-_LastUsedHeading) >= (int)_Settings.LiveAutoPointDirectionValue)
+									// The change is taken the short way round: turning from 359° to
+									// 1° counts as 2°.
+									if(Math.Abs((_CurrentHeading - _LastUsedHeading + 540) % 360 - 180) >= (int)_Settings.LiveAutoPointDirectionValue)
 									{
 										AddNodeToShape(tPos);
 										_LastUsedPosition = tPos.Copy();

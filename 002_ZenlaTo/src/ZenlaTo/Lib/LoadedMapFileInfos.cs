@@ -246,15 +246,15 @@ namespace ZenlaTo.Lib
         }
 
         /// <summary>
-        /// Every row's ID cell must hold an int. The cast throws on an empty cell, and nothing here
-        /// catches it.
+        /// A row with an empty ID cell (a DBF row left over when a shape had no nodes) never
+        /// matches.
         /// </summary>
         public void RemoveMapShapeIDRowFromAttributeTable(int mapShapeID)
         {
             
            for(int i=0; i < this.AttributeTable.Rows.Count;i++)
            {
-                if ((int)this.AttributeTable.Rows[i][ MapShapeIDField] == mapShapeID)
+                if (mapShapeID.Equals(this.AttributeTable.Rows[i][ MapShapeIDField]))
                 {
                     this.AttributeTable.Rows.RemoveAt(i);
                 }
