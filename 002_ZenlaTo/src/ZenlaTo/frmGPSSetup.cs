@@ -161,6 +161,7 @@ namespace ZenlaTo
 			// ddBaudRate
 			// 
 			this.ddBaudRate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.ddBaudRate.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.ddBaudRate.Location = new System.Drawing.Point(154, 137);
 			this.ddBaudRate.Name = "ddBaudRate";
 			this.ddBaudRate.Size = new System.Drawing.Size(83, 22);
@@ -169,6 +170,7 @@ namespace ZenlaTo
 			// ddPort
 			// 
 			this.ddPort.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.ddPort.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.ddPort.Location = new System.Drawing.Point(154, 113);
 			this.ddPort.Name = "ddPort";
 			this.ddPort.Size = new System.Drawing.Size(83, 22);
@@ -589,10 +591,10 @@ namespace ZenlaTo
         {
             short sats = objSats.Count;
             this.lblSatellites.Text = "Satellites (" + sats + "):";
-            for (int i = 1; i < sats; i++)
+            for (int i = 1; i <= sats; i++)
             {
                 GpsToolsNET.Satellite sat = objSats.Item((short)i);
-                (pnlSats.Controls[i-1] as ProgressBar).Value = (int)sat.SNR;
+                (pnlSats.Controls["pbSat" + i] as ProgressBar).Value = (int)sat.SNR;
             }
         }
        
