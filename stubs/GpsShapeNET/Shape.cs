@@ -31,7 +31,7 @@ namespace GpsShapeNET
             set
             {
                 _Template = value.Copy();
-                _GridTemplate = HasGrid(value);
+                _GridTemplate = value.IsGrid;
             }
         }
 
@@ -289,24 +289,6 @@ namespace GpsShapeNET
                 position.Latitude = node[1];
             }
             return position;
-        }
-
-        // Position exposes no getter for its Grid, so a template counts as a grid template when a
-        // latitude/longitude on it can be read back as easting/northing.
-        private static bool HasGrid(Position template)
-        {
-            Position probe = template.Copy();
-            probe.Longitude = 0;
-            probe.Latitude = 0;
-            try
-            {
-                double easting = probe.Easting;
-                return true;
-            }
-            catch (NotSupportedException)
-            {
-                return false;
-            }
         }
     }
 }

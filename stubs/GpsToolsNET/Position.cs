@@ -79,6 +79,27 @@ namespace GpsToolsNET
             }
         }
 
+        /// <summary>
+        /// Whether the point is held in, or can be given in, a supported grid: how the other
+        /// stand-ins in this assembly tell a grid position from a latitude/longitude one.
+        /// </summary>
+        internal bool IsGrid
+        {
+            get
+            {
+                if (_IsGrid) return true;
+                try
+                {
+                    Projected();
+                    return true;
+                }
+                catch (NotSupportedException)
+                {
+                    return false;
+                }
+            }
+        }
+
         /// <summary>Altitude; unit 0 = metres.</summary>
         public double Altitude(short unit)
         {

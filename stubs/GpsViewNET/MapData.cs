@@ -33,7 +33,7 @@ namespace GpsViewNET
         public void SetScale(Position p1, Point px1, Position p2, Point px2, Position p3, Point px3)
         {
             Position frame = p1.Copy();
-            bool isGrid = IsGridPosition(p1);
+            bool isGrid = p1.IsGrid;
             double[] f1 = ToFrame(p1, frame, isGrid), f2 = ToFrame(p2, frame, isGrid);
             double[] m;
             if (p3 == null || px3 == null)
@@ -101,21 +101,6 @@ namespace GpsViewNET
             q.Latitude = p.Latitude;
             q.Longitude = p.Longitude;
             return new[] { q.Easting, q.Northing };
-        }
-
-        // Position has no getter for its form: one that can give an Easting (held in a grid, or
-        // with a grid set) is taken as grid; a lat/long one with no grid cannot, and throws.
-        private static bool IsGridPosition(Position p)
-        {
-            try
-            {
-                _ = p.Easting;
-                return true;
-            }
-            catch (NotSupportedException)
-            {
-                return false;
-            }
         }
     }
 
