@@ -46,7 +46,7 @@ namespace Tests
             {
                 using (var f = Open())
                 {
-                    File.WriteAllLines(Path.ChangeExtension(Jpg, ".gpm"), new[] { "[Map]", "Lat North = -33.85", "Lat South = -33.9", "Long West = 151.2", "Long East = 151.25" });
+                    File.WriteAllLines(Path.ChangeExtension(Jpg, ".gpm"), new[] { "[Map]", "North=-33.85", "South=-33.9", "West=151.2", " Long East = 151.25" });
                     Assert.True((bool)Call(f, "ReadCoordsFromGPM", Path.ChangeExtension(Jpg, ".gpm")));
                     Assert.Equal(new[] { "-33.85", "151.2", "-33.9", "151.25" },
                         new[] { "tbDecDegNWLat", "tbDecDegNWLong", "tbDecDegSELat", "tbDecDegSELong" }.Select(b => Box(f, b)));
@@ -127,6 +127,26 @@ namespace Tests
                 md.Scale.Select(s => FormattableString.Invariant($"{s.Key.Grid} {s.Key.Zone} {s.Key.Northing} {s.Key.Easting} {s.Value.X},{s.Value.Y}")));
         }
 
+        // With "Show Image" unchecked there is no preview, so the size comes from the .bmp's header.
+        [Fact]
+        public void CreateMap_WithoutPreview_TakesImageSizeFromBitmap()
+        {
+            var shown = Run(() =>
+            {
+                using (var f = Open())
+                {
+                    Field<CheckBox>(f, "cbShowImage").Checked = false;
+                    Field<PictureBox>(f, "pbImage").Image.Dispose();
+                    Field<PictureBox>(f, "pbImage").Image = null;
+                    Enter(f, "tbDecDegNWLat", "-33.85", "tbDecDegNWLong", "151.2", "tbDecDegSELat", "-33.9", "tbDecDegSELong", "151.25");
+                    Field<Button>(f, "btnCreateMap").PerformClick();
+                }
+            });
+            Assert.StartsWith("Succesfully created", shown.Single().Text);
+            var md = zMapLib.Load(Path.ChangeExtension(Jpg, ".MapLib")).Single();
+            Assert.Equal(new Point(40, 30), md.Scale.Select(s => new Point(s.Value.X, s.Value.Y)).Last());
+        }
+
         // Each tab has its own check: every box filled but one, on decimal degrees, DMS and
         // easting/northing (where the zone is required).
         [Fact]
@@ -182,6 +202,7 @@ namespace Tests
                 ("tbDecDegNWLat", "", '-', true), ("tbDecDegNWLat", "-3", '-', false),
                 ("tbDecDegNWLat", "-3.5", '.', false), ("tbDecDegNWLat", "-3", 'x', false),
                 ("tbDegMinSecNWDegLat", "-3", '.', true), ("tbDegMinSecNWDegLat", "-3", '-', false),
+                ("tbDegMinSecNWMinLat", "1", '\b', true), ("tbENNorth", "12.5", '\b', true), ("tbDecDegNWLat", "-3.5", '\b', true),  // Backspace
             };
             Run(() =>
             {

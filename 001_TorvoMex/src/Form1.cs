@@ -38,7 +38,7 @@ namespace TorvoMex
             try
             {
                 // When unchecked, pbImage.Image stays null, and the map-creation step reads the
-                // image size from it.
+                // image size from the converted .bmp's header instead.
                 if (cbShowImage.Checked)
                 {
                     // Load the image
@@ -206,10 +206,11 @@ namespace TorvoMex
             {
                 // Create two points and scale
                 MapLibNET.zPoint pt1 = new MapLibNET.zPoint(0, 0);
-                // pbImage.Image is only set when Show Image was checked at selection. If it is
-                // null, the exception lands in the catch below and no file is written.
-                MapLibNET.zPoint pt2 = new MapLibNET.zPoint(pbImage.Image.Width, pbImage.Image.Height);
-                MapLibNET.zPoint pt3 = new MapLibNET.zPoint(0, pbImage.Image.Height);
+                // pbImage.Image is only set when Show Image was checked at selection; otherwise
+                // the size comes from the header of the .bmp that ConvertImageToBitmap wrote.
+                Size size = pbImage.Image != null ? pbImage.Image.Size : ImageHeader.GetSize(Path.ChangeExtension(txtImagePath.Text, ".bmp"));
+                MapLibNET.zPoint pt2 = new MapLibNET.zPoint(size.Width, size.Height);
+                MapLibNET.zPoint pt3 = new MapLibNET.zPoint(0, size.Height);
 
                 MapLibNET.zPosition latLonPoint1;
                 MapLibNET.zPosition latLonPoint2;
@@ -289,8 +290,9 @@ namespace TorvoMex
             {
                 // Create two points and scale
                 MapLibNET.zPoint pt1 = new MapLibNET.zPoint(0, 0);
-                MapLibNET.zPoint pt2 = new MapLibNET.zPoint(pbImage.Image.Width, pbImage.Image.Height);
-                MapLibNET.zPoint pt3 = new MapLibNET.zPoint(0, pbImage.Image.Height);
+                Size size = pbImage.Image != null ? pbImage.Image.Size : ImageHeader.GetSize(Path.ChangeExtension(txtImagePath.Text, ".bmp"));
+                MapLibNET.zPoint pt2 = new MapLibNET.zPoint(size.Width, size.Height);
+                MapLibNET.zPoint pt3 = new MapLibNET.zPoint(0, size.Height);
 
                 MapLibNET.zPosition latLonPoint1;
                 MapLibNET.zPosition latLonPoint2;
@@ -354,25 +356,23 @@ namespace TorvoMex
                     {
                         try
                         {
-                            // A keyword counts only when it is found after the first character.
-                            // "East = 151.25" at the line start is skipped, while " East = 151.25"
-                            // fills the box with "151.25". Checks run east, west, north, south,
-                            // and the first match wins.
-                            if (line.ToLower().IndexOf("east") > 0)
+                            // A keyword counts anywhere in the line, at its start too. Checks run
+                            // east, west, north, south, and the first match wins.
+                            if (line.ToLower().IndexOf("east") >= 0)
                             {
                                 // With no '=', IndexOf gives -1, so Substring(0) copies the whole
                                 // trimmed line.
                                 tbDecDegSELong.Text = line.Substring(line.IndexOf("=") + 1).Trim();
                             }
-                            else if (line.ToLower().IndexOf("west") > 0)
+                            else if (line.ToLower().IndexOf("west") >= 0)
                             {
                                 tbDecDegNWLong.Text = line.Substring(line.IndexOf("=") + 1).Trim();
                             }
-                            else if (line.ToLower().IndexOf("north") > 0)
+                            else if (line.ToLower().IndexOf("north") >= 0)
                             {
                                 tbDecDegNWLat.Text = line.Substring(line.IndexOf("=") + 1).Trim();
                             }
-                            else if (line.ToLower().IndexOf("south") > 0)
+                            else if (line.ToLower().IndexOf("south") >= 0)
                             {
                                 tbDecDegSELat.Text = line.Substring(line.IndexOf("=") + 1).Trim();
                             }
@@ -602,8 +602,8 @@ namespace TorvoMex
         // Check the character is a digit
         private bool NumericOnlyHandled(char c)
         {
-            // Handled true swallows the key, so every non-digit is rejected.
-            if (!Char.IsDigit(c))
+            // Handled true swallows the key, so every non-digit but Backspace is rejected.
+            if (!Char.IsDigit(c) && !c.Equals('\b'))
             {
                 return true;
             }
@@ -613,9 +613,9 @@ namespace TorvoMex
         // Check for numbers - preceding decimal place
         private bool NumericAndDecimalOnlyHandled(TextBox textBox, char c)
         {
-            // Digits pass. A '.' passes only while the box has none, so typing '.' into "12.5" is
-            // swallowed. Anything else is swallowed.
-            if (!Char.IsDigit(c))
+            // Digits and Backspace pass. A '.' passes only while the box has none, so typing '.'
+            // into "12.5" is swallowed. Anything else is swallowed.
+            if (!Char.IsDigit(c) && !c.Equals('\b'))
             {
                 if (c.Equals('.'))
                 {
@@ -639,9 +639,9 @@ namespace TorvoMex
         // Check for numbers - preceding decimal and negative sign
         private bool NumericAndDecimalAndMinusOnlyHandled(TextBox textBox, char c)
         {
-            // Digits pass. '.' and '-' each pass only while the box has none of that character.
-            // Everything else is swallowed.
-            if (!Char.IsDigit(c))
+            // Digits and Backspace pass. '.' and '-' each pass only while the box has none of that
+            // character. Everything else is swallowed.
+            if (!Char.IsDigit(c) && !c.Equals('\b'))
             {
                 if (c.Equals('.'))
                 {
