@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
 using static Tests.WinForms;
@@ -24,6 +25,23 @@ namespace Tests
                     Assert.Equal(1, clicks);
                     Call(button, "OnKeyUp", new KeyEventArgs(Keys.A));
                     Assert.Equal(1, clicks);
+                }
+            });
+        }
+
+        // A vertical gradient's bands reach the left edge: no column shows the parent's colour.
+        [Fact]
+        public void ColorButton_VerticalGradientFillsToLeftEdge()
+        {
+            Run(() =>
+            {
+                using (var form = new Form { BackColor = Color.Red })
+                using (var bmp = new Bitmap(80, 20))
+                {
+                    var button = new NORSALIO.ColorButton.ColorButton { DrawGradient = true, GradientDirection = NORSALIO.ColorButton.Direction.Vertical, ShowBorder = false, BackColor = Color.Blue, BackDownColor = Color.White };
+                    form.Controls.Add(button);
+                    button.DrawToBitmap(bmp, new Rectangle(0, 0, 80, 20));
+                    Assert.NotEqual(Color.Red.ToArgb(), bmp.GetPixel(0, 10).ToArgb());
                 }
             });
         }

@@ -39,7 +39,7 @@ namespace NORSALIO
 					// Three-argument FromArgb gives an opaque colour, and the fractional channel
 					// values are truncated.
 					g.FillRectangle(new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)),
-						(int)stepY,
+						0,
 						y,
 						r.Width,
 						(int)stepY);
@@ -47,7 +47,7 @@ namespace NORSALIO
 				else
 				{
 					g.FillEllipse(new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)),
-						(int)stepY,
+						0,
 						y,
 						r.Width,
 						(int)stepY);

@@ -506,6 +506,16 @@ namespace NORSALIO.ColorButton
         }
 
         /// <summary>
+        /// Every press and release is a Click, as a tap was on the device: the desktop turns a
+        /// quick second click into a DoubleClick instead, so that raises Click too.
+        /// </summary>
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            base.OnDoubleClick(e);
+            OnClick(e);
+        }
+
+        /// <summary>
         /// Left empty so the default background erase does not run; OnPaint covers every pixel
         /// itself.
         /// </summary>
