@@ -1,6 +1,7 @@
 // ZenlaTo's main window as Program starts it: demo mode, the splash that times out, the blank world
 // map; and the registration check that keeps it in demo mode.
 using System;
+using System.IO;
 using System.Windows.Forms;
 using GpsViewNET;
 using NORSALIO.Utils.WindowsCE.PocketPC;
@@ -35,6 +36,39 @@ namespace Tests
                     main.Close();
                 }
             });
+        }
+
+        // coredll's CreateProcess reaches the coredll stand-in, which starts iexplore.exe from PATH:
+        // the browser stand-in in stubs/browser, which logs the address it was given.
+        [Fact]
+        public void HelpContents_OpensHelpPageInBrowserStandIn()
+        {
+            string browser = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/browser");
+            string log = Path.Combine(Path.GetTempPath(), "IExplore.log");
+            long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(browser) + ":" + path);
+            try
+            {
+                Run(() =>
+                {
+                    using (frmMain main = ZenlaToApp.Start())
+                    {
+                        ZenlaToApp.DismissSplash(main);
+                        ZenlaToApp.Click(main, "miHelpContents");
+                        var end = DateTime.Now.AddSeconds(5);
+                        while ((!File.Exists(log) || new FileInfo(log).Length == before) && DateTime.Now < end) ZenlaToApp.Pump(100);
+                        Assert.True(main.Visible);
+                        main.Close();
+                    }
+                });
+            }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
+            using (var reader = new StreamReader(log))
+            {
+                reader.BaseStream.Seek(before, SeekOrigin.Begin);
+                Assert.EndsWith(@" \Program Files\ZenlaTo\Help\Help.htm", reader.ReadToEnd().TrimEnd());
+            }
         }
 
         [Fact]

@@ -1,10 +1,13 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace ZenlaTo.Lib
 {
     /// <summary>
     /// Plain holder of four Int32 fields. Nothing here sets or checks their values.
+    /// Sequential, so it can be passed to coredll's CreateProcess.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
     public class ProcessInfo
     {
         public Int32 Process;
