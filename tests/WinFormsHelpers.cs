@@ -1,10 +1,13 @@
-// Shared helpers for WinForms tests: run a body on its own STA thread, close every modal window
-// (message box, dialog) it opens and record what that window said, and reach private members.
+// Shared helpers for WinForms tests: run a body on the one STA thread that all tests share, close
+// every modal window (message box, dialog) it opens and record what that window said, and reach
+// private members.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -31,19 +34,19 @@ namespace Tests
         static readonly bool OnMono = Type.GetType("Mono.Runtime") != null;
 
         /// <summary>
-        /// Runs body on a new STA thread (invariant culture). Every modal window that opens meanwhile
-        /// is recorded and closed with answer(modal) (default Cancel; on Windows, a native YesNo box
-        /// needs Yes or No). Returns the windows in order; rethrows the body's exception; fails
-        /// instead of hanging after timeoutSeconds.
+        /// Runs body on the UI thread (invariant culture) and waits for it. Every modal window that
+        /// opens meanwhile is recorded and closed with answer(modal) (default Cancel; on Windows, a
+        /// native YesNo box needs Yes or No). Returns the windows in order; rethrows the body's
+        /// exception; fails instead of hanging after timeoutSeconds.
         /// </summary>
         public static List<Modal> Run(Action body, Func<Modal, DialogResult> answer = null, int timeoutSeconds = 60)
         {
             answer = answer ?? (m => DialogResult.Cancel);
             var seen = new List<Modal>();
             ExceptionDispatchInfo error = null;
-            var thread = new Thread(() =>
+            var done = new ManualResetEventSlim();
+            Action work = () =>
             {
-                Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
                 var handled = new HashSet<object>();
                 // A WinForms timer ticks inside any modal loop on this thread, so it sees each dialog.
                 using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -53,26 +56,89 @@ namespace Tests
                         try { CloseModals(handled, seen, answer); }
                         catch (Exception ex) { error = error ?? ExceptionDispatchInfo.Capture(ex); }
                     };
-                    // Mono parks a timer started on a thread that has no message queue yet, and the
-                    // next thread to activate any window takes it (e.g. ZenlaTo's splash thread,
-                    // whose end then stops it). DoEvents makes this thread's queue first.
-                    Application.DoEvents();
                     timer.Start();
                     try { body(); }
                     catch (Exception ex) { error = error ?? ExceptionDispatchInfo.Capture(ex); }
                     timer.Stop();
                 }
+                done.Set();
+            };
+            using (FinalizerGate.Hold())
+            {
+                Thread thread;
+                lock (Bodies)
+                {
+                    if (uiThread == null) uiThread = StartUiThread();
+                    thread = uiThread;
+                    Bodies.Add(work);
+                }
+                if (!done.Wait(TimeSpan.FromSeconds(timeoutSeconds)))
+                {
+                    // The stuck thread is given up; the next body gets a new UI thread.
+                    lock (Bodies) if (uiThread == thread) uiThread = null;
+                    try { thread.Abort(); } catch (PlatformNotSupportedException) { }
+                    throw new TimeoutException("UI body still running after " + timeoutSeconds + " s; modals seen: " + string.Join(" | ", seen));
+                }
+            }
+            error?.Throw();
+            return seen;
+        }
+
+        // Every body runs on one STA thread that lives for the whole test run, so the windows that a
+        // test leaves open (frmMain, its map control) belong to a live thread, not to one that has
+        // ended, while the next test drives Mono's X11 driver.
+        static readonly BlockingCollection<Action> Bodies = new BlockingCollection<Action>();
+        static Thread uiThread;
+
+        static Thread StartUiThread()
+        {
+            var thread = new Thread(() =>
+            {
+                Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
+                // Mono parks a timer started on a thread that has no message queue yet, and the
+                // next thread to activate any window takes it (e.g. ZenlaTo's splash thread,
+                // whose end then stops it). DoEvents makes this thread's queue first.
+                Application.DoEvents();
+                foreach (var work in Bodies.GetConsumingEnumerable()) work();
             });
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            if (!thread.Join(TimeSpan.FromSeconds(timeoutSeconds)))
+            return thread;
+        }
+
+        /// <summary>
+        /// Fonts, image attributes and cursors that nobody disposes are freed by Mono on the finalizer
+        /// thread, and libgdiplus frees a font's fontconfig and pango data without a lock: done while
+        /// the UI thread draws, that corrupted the heap and crashed the test host now and then. While
+        /// a body runs, the finalizer thread is held in the finalizer of a gate; what dies meanwhile
+        /// is finalized after the body, when no window draws.
+        /// </summary>
+        sealed class FinalizerGate : IDisposable
+        {
+            readonly ManualResetEventSlim entered = new ManualResetEventSlim(), released = new ManualResetEventSlim();
+
+            sealed class Holder
             {
-                try { thread.Abort(); } catch (PlatformNotSupportedException) { }
-                throw new TimeoutException("UI body still running after " + timeoutSeconds + " s; modals seen: " + string.Join(" | ", seen));
+                readonly FinalizerGate gate;
+                public Holder(FinalizerGate gate) { this.gate = gate; }
+                ~Holder() { gate.entered.Set(); gate.released.Wait(); }
             }
-            error?.Throw();
-            return seen;
+
+            public static FinalizerGate Hold()
+            {
+                var gate = new FinalizerGate();
+                DropHolder(gate);
+                // Finalizers of what died before this body run first, then the holder's waits.
+                var end = DateTime.Now.AddSeconds(10);
+                do GC.Collect(); while (!gate.entered.Wait(50) && DateTime.Now < end);
+                return gate;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            static void DropHolder(FinalizerGate gate) => new Holder(gate);
+
+            public void Dispose() => released.Set();
         }
 
         static void CloseModals(HashSet<object> handled, List<Modal> seen, Func<Modal, DialogResult> answer)
