@@ -136,7 +136,7 @@ namespace Tests
             frmMain main = ZenlaToApp.Start();
             // The splash's UI thread and this one can deadlock Mono's X11 driver: close it first.
             ZenlaToApp.DismissSplash(main);
-            PumpUntil(() => !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "frmRegoSplash"), 3000);
+            PumpUntil(() => !OpenForms().Any(f => f.GetType().Name == "frmRegoSplash"), 3000);
             try { body(main); }
             finally { Close(main); }
         }, Answer, 60);

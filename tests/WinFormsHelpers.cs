@@ -144,7 +144,7 @@ namespace Tests
         static void CloseModals(HashSet<object> handled, List<Modal> seen, Func<Modal, DialogResult> answer)
         {
             // Mono draws message boxes and file dialogs as managed forms.
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            foreach (Form f in OpenForms())
             {
                 if (!f.Modal || !f.Visible || !handled.Add(f)) continue;
                 var text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) as string
@@ -169,6 +169,12 @@ namespace Tests
                 PostMessage(hwnd, 0x0111 /* WM_COMMAND */, (IntPtr)(int)answer(m), IntPtr.Zero); // DialogResult values are the button ids
                 return true;
             }, IntPtr.Zero);
+        }
+
+        /// <summary>The open forms of every thread; Mono adds and removes them under this lock.</summary>
+        public static List<Form> OpenForms()
+        {
+            lock (Application.OpenForms) return Application.OpenForms.Cast<Form>().ToList();
         }
 
         public static IEnumerable<Control> AllControls(Control root) =>
