@@ -46,6 +46,25 @@ namespace Tests
             });
         }
 
+        // Square, Circle and Diamond are centred on the rectangle they are given, wherever it is.
+        [Fact]
+        public void Draw_ShapesCentredOnTheirRectangle()
+        {
+            Run(() =>
+            {
+                var draw = typeof(NORSALIO.ColorButton.ColorButton).Assembly.GetType("NORSALIO.Draw");
+                foreach (var shape in new[] { "Square", "Circle", "Diamond" })
+                    using (var bmp = new Bitmap(40, 10))
+                    using (var g = Graphics.FromImage(bmp))
+                    {
+                        draw.GetMethod(shape, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(null, new object[] { g, new Rectangle(20, 0, 10, 10), Color.Blue, false, Color.Black });
+                        Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(25, 5).ToArgb());
+                        Assert.Equal(0, bmp.GetPixel(5, 5).ToArgb());
+                    }
+            });
+        }
+
         // Minimum and Maximum themselves are in range; one past either end throws and keeps Value.
         [Fact]
         public void ProgressBar_RejectsValueOutOfRange()

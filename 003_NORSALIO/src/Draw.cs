@@ -162,8 +162,8 @@ namespace NORSALIO
 		}
 		internal static void Diamond(Graphics g, Rectangle rct, Color color, bool showBorder, Color borderColor)
 		{
-			int xCenter = (rct.Right - rct.Left) / 2;
-			int yCenter = (rct.Bottom - rct.Top) / 2;
+			int xCenter = (rct.Right + rct.Left) / 2;
+			int yCenter = (rct.Bottom + rct.Top) / 2;
 			DiamondAtPoint(g, new Point(xCenter, yCenter), new Size(rct.Width, rct.Height), color, showBorder, borderColor);
 		}
 		internal static void DiamondAtPoint(Graphics g, Point point, Size size, Color color, bool showBorder, Color borderColor)
@@ -234,8 +234,8 @@ namespace NORSALIO
 		}
 		internal static void Square(Graphics g, Rectangle rct, Color color, bool showBorder, Color borderColor)
 		{
-			int xCenter = (rct.Right - rct.Left) / 2;
-			int yCenter = (rct.Bottom - rct.Top) / 2;
+			int xCenter = (rct.Right + rct.Left) / 2;
+			int yCenter = (rct.Bottom + rct.Top) / 2;
 			SquareAtPoint(g, new Point(xCenter, yCenter), new Size(rct.Width, rct.Height), color, showBorder, borderColor);
 		}
 		internal static void SquareAtPoint(Graphics g, Point point, Size size, Color color, bool showBorder, Color borderColor)
@@ -251,8 +251,8 @@ namespace NORSALIO
 		}
 		internal static void Circle(Graphics g, Rectangle rct, Color color, bool showBorder, Color borderColor)
 		{
-			int xCenter = (rct.Right - rct.Left) / 2;
-			int yCenter = (rct.Bottom - rct.Top) / 2;
+			int xCenter = (rct.Right + rct.Left) / 2;
+			int yCenter = (rct.Bottom + rct.Top) / 2;
 			CircleAtPoint(g, new Point(xCenter, yCenter), new Size(rct.Width, rct.Height), color, showBorder, borderColor);
 		}
 		internal static void CircleAtPoint(Graphics g, Point point, Size size, Color color, bool showBorder, Color borderColor)
