@@ -65,6 +65,28 @@ namespace Tests
             });
         }
 
+        // Setting or clearing the image list repaints the bar.
+        [Fact]
+        public void ProgressBar_ImageListRepaints()
+        {
+            Run(() =>
+            {
+                using (var form = new Form())
+                using (var list = new ImageList())
+                {
+                    var bar = new NORSALIO.ProgressBar.ProgressBar();
+                    form.Controls.Add(bar);
+                    form.Show();
+                    int invalidated = 0;
+                    bar.Invalidated += (s, e) => invalidated++;
+                    bar.ImageList = list;
+                    Assert.Equal(1, invalidated);
+                    bar.ImageList = null;
+                    Assert.Equal(2, invalidated);
+                }
+            });
+        }
+
         // Minimum and Maximum themselves are in range; one past either end throws and keeps Value.
         [Fact]
         public void ProgressBar_RejectsValueOutOfRange()

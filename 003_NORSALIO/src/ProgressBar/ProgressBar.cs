@@ -60,12 +60,13 @@ namespace NORSALIO.ProgressBar
                 else
                 {
                     // Clearing the list also resets the index to -1, so no index is left pointing
-                    // into a list that is gone. This setter does not call Invalidate.
+                    // into a list that is gone.
                     if (value == null)
                     {
                         _ImageIndex = -1;
                     }
                     _ImageList = value;
+                    Invalidate();
                 }
             }
         }
