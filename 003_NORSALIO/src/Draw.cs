@@ -38,7 +38,8 @@ namespace NORSALIO
 				{
 					// Three-argument FromArgb gives an opaque colour, and the fractional channel
 					// values are truncated.
-					g.FillRectangle(new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)),
+					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB));
+					g.FillRectangle(brush,
 						0,
 						y,
 						r.Width,
@@ -46,7 +47,8 @@ namespace NORSALIO
 				}
 				else
 				{
-					g.FillEllipse(new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)),
+					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB));
+					g.FillEllipse(brush,
 						0,
 						y,
 						r.Width,
@@ -88,7 +90,8 @@ namespace NORSALIO
 			{
 				if (shape == 0)
 				{
-					g.FillRectangle(new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)),
+					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB));
+					g.FillRectangle(brush,
 						x,
 						0,
 						(int)stepX,
@@ -96,7 +99,8 @@ namespace NORSALIO
 				}
 				else
 				{
-					g.FillEllipse(new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)),
+					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB));
+					g.FillEllipse(brush,
 						x,
 						0,
 						(int)stepX,
@@ -121,8 +125,8 @@ namespace NORSALIO
 			// The pen blanks the two outer pixels of each corner with the background colour. The
 			// brush then puts one border-coloured pixel diagonally inside, which rounds the
 			// corner.
-			Pen pen = new Pen(backColor);
-			SolidBrush brush = new SolidBrush(borderColor);
+			using Pen pen = new Pen(backColor);
+			using SolidBrush brush = new SolidBrush(borderColor);
 
 			if (leftTop)
 			{
@@ -152,7 +156,7 @@ namespace NORSALIO
 		}
 		internal static void ClippedEdge(Graphics g, Rectangle rct, Color color)
 		{
-			Pen pen = new Pen(color);
+			using Pen pen = new Pen(color);
 			// Each side stops one pixel short of the corners, leaving the four corner pixels
 			// undrawn.
 			g.DrawLine(pen, rct.Left + 1, rct.Top, rct.Right - 2, rct.Top);
@@ -181,9 +185,9 @@ namespace NORSALIO
 			dmd[2] = new Point(point.X, bottom);
 			dmd[3] = new Point(left, point.Y);
 
-			g.FillPolygon(new SolidBrush(color), dmd);
+			using (SolidBrush brush = new SolidBrush(color)) g.FillPolygon(brush, dmd);
 
-			if (showBorder) g.DrawPolygon(new Pen(borderColor), dmd);
+			if (showBorder) using (Pen pen = new Pen(borderColor)) g.DrawPolygon(pen, dmd);
 		}
 		internal static void Triangle(Graphics g, Rectangle rct, Color color, int drawDirection)
 		{
@@ -213,7 +217,7 @@ namespace NORSALIO
 					tri[2] = new Point(rct.X + rct.Width / 2, rct.Y + rct.Height);
 					break;
 			}
-			g.FillPolygon(new SolidBrush(color), tri);
+			using (SolidBrush brush = new SolidBrush(color)) g.FillPolygon(brush, tri);
 		}
 		internal static void TriangleAtPoint(Graphics g, Point point, Size size, Color color, bool showBorder, Color borderColor)
 		{
@@ -228,9 +232,9 @@ namespace NORSALIO
 			tri[1] = new Point(left, bottom);
 			tri[2] = new Point(right, bottom);
 
-			g.FillPolygon(new SolidBrush(color), tri);
+			using (SolidBrush brush = new SolidBrush(color)) g.FillPolygon(brush, tri);
 
-			if (showBorder) g.DrawPolygon(new Pen(borderColor), tri);
+			if (showBorder) using (Pen pen = new Pen(borderColor)) g.DrawPolygon(pen, tri);
 		}
 		internal static void Square(Graphics g, Rectangle rct, Color color, bool showBorder, Color borderColor)
 		{
@@ -243,10 +247,10 @@ namespace NORSALIO
 			// Centred on point. DrawRectangle reaches one pixel past the filled area at the right
 			// and bottom.
 			Rectangle squre = new Rectangle(point.X - size.Width / 2, point.Y - size.Height / 2, size.Width, size.Height);
-			g.FillRectangle(new SolidBrush(color), squre);
+			using (SolidBrush brush = new SolidBrush(color)) g.FillRectangle(brush, squre);
 			if (showBorder)
 			{
-				g.DrawRectangle(new Pen(borderColor), squre);
+				using (Pen pen = new Pen(borderColor)) g.DrawRectangle(pen, squre);
 			}
 		}
 		internal static void Circle(Graphics g, Rectangle rct, Color color, bool showBorder, Color borderColor)
@@ -258,10 +262,10 @@ namespace NORSALIO
 		internal static void CircleAtPoint(Graphics g, Point point, Size size, Color color, bool showBorder, Color borderColor)
 		{
 			Rectangle circle = new Rectangle(point.X - size.Width / 2, point.Y - size.Height / 2, size.Width, size.Height);
-			g.FillEllipse(new SolidBrush(color), circle);
+			using (SolidBrush brush = new SolidBrush(color)) g.FillEllipse(brush, circle);
 			if (showBorder)
 			{
-				g.DrawEllipse(new Pen(borderColor), circle);
+				using (Pen pen = new Pen(borderColor)) g.DrawEllipse(pen, circle);
 			}
 		}
 		internal static void Arrow(Graphics g, Rectangle rct, Color color, int drawDirection)
@@ -293,7 +297,7 @@ namespace NORSALIO
 					polypoint[7] = new Point(rct.X + rct.Width / 3, rct.Y);
 					break;
 			}
-			g.FillPolygon(new SolidBrush(color), polypoint);
+			using (SolidBrush brush = new SolidBrush(color)) g.FillPolygon(brush, polypoint);
 		}
 	}
 }
