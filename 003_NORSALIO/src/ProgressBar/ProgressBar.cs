@@ -294,7 +294,7 @@ namespace NORSALIO.ProgressBar
             {
                 if (!ImageExists())
                 {
-                    _Graphics.FillRectangle(new SolidBrush(BackColor), new Rectangle(1, 1, Width - 2, Height - 2));
+                    using (SolidBrush brush = new SolidBrush(BackColor)) _Graphics.FillRectangle(brush, new Rectangle(1, 1, Width - 2, Height - 2));
                     if (_ShowGradient)
                     {
                         // The direction value is passed on as its enum number, Vertical 0 and
@@ -303,7 +303,7 @@ namespace NORSALIO.ProgressBar
                     }
                     else
                     {
-                        _Graphics.FillRectangle(new SolidBrush(_BarColor), new Rectangle(1, 1, (int)(fPercent * (_Value - _Minimum)), _OffScreenBitmap.Height));
+                        using (SolidBrush brush = new SolidBrush(_BarColor)) _Graphics.FillRectangle(brush, new Rectangle(1, 1, (int)(fPercent * (_Value - _Minimum)), _OffScreenBitmap.Height));
                     }
                 }
                 else
@@ -312,9 +312,11 @@ namespace NORSALIO.ProgressBar
                     // value is painted over with BackColor, so only the finished share stays
                     // visible.
                     Rectangle r = new Rectangle(1, 1, _OffScreenBitmap.Width, _OffScreenBitmap.Height);
-                    _Graphics.DrawImage(_ImageList.Images[_ImageIndex], r, 0, 0, _ImageList.Images[_ImageIndex].Width, _ImageList.Images[_ImageIndex].Height, System.Drawing.GraphicsUnit.Pixel);
+                    // Each read of Images[i] gives a new copy, so the one copy is disposed.
+                    using Image image = _ImageList.Images[_ImageIndex];
+                    _Graphics.DrawImage(image, r, 0, 0, image.Width, image.Height, System.Drawing.GraphicsUnit.Pixel);
                     int width = (int)(fPercent * (_Value - _Minimum));
-                    _Graphics.FillRectangle(new SolidBrush(BackColor), width, 1, _OffScreenBitmap.Width - width, _OffScreenBitmap.Height);
+                    using (SolidBrush brush = new SolidBrush(BackColor)) _Graphics.FillRectangle(brush, width, 1, _OffScreenBitmap.Width - width, _OffScreenBitmap.Height);
                 }
             }
             catch (Exception)
@@ -325,7 +327,7 @@ namespace NORSALIO.ProgressBar
             // unpainted.
             if (_ShowBorder)
             {
-                Pen p = new Pen(ForeColor);
+                using Pen p = new Pen(ForeColor);
                 _Graphics.DrawLine(p, 1, 0, Width - 2, 0);
                 _Graphics.DrawLine(p, 0, 1, 0, Height - 2);
                 _Graphics.DrawLine(p, 1, Height - 1, Width - 2, Height - 1);
@@ -347,9 +349,21 @@ namespace NORSALIO.ProgressBar
             if (_OffScreenBitmap == null || _OffScreenBitmap.Width != this.Width 
                 || _OffScreenBitmap.Height != this.Height)
             {
+                _Graphics?.Dispose();
+                _OffScreenBitmap?.Dispose();
                 _OffScreenBitmap = new Bitmap(Width, Height);
                 _Graphics = Graphics.FromImage(_OffScreenBitmap);
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _Graphics?.Dispose();
+                _OffScreenBitmap?.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         /// <summary>
@@ -360,7 +374,8 @@ namespace NORSALIO.ProgressBar
         {
             try
             {
-                int w = _ImageList.Images[_ImageIndex].Height;
+                using Image image = _ImageList.Images[_ImageIndex];
+                int w = image.Height;
                 return true;
             }
             catch (Exception)
