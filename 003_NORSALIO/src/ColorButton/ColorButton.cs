@@ -96,7 +96,11 @@ namespace NORSALIO.ColorButton
         private void CollectColors()
         {
             // Picks the fill, text and border colours for the current state. Disabled only
-            // replaces the text colour; the fill and border keep their up or down colours.
+            // replaces the text colour; the fill and border keep their up or down colours. The
+            // previous paint's pen and brushes are released first.
+            _Pen?.Dispose();
+            _Brush?.Dispose();
+            _TextBrush?.Dispose();
             if (_State == State.Up)
             {
                 _Brush = new SolidBrush(_BackColor);
@@ -110,7 +114,11 @@ namespace NORSALIO.ColorButton
                 _Pen = new Pen(_ForeDownColor);
             }
 
-            if (!this.Enabled) _TextBrush = new SolidBrush(_ForeColorDisabled);
+            if (!this.Enabled)
+            {
+                _TextBrush.Dispose();
+                _TextBrush = new SolidBrush(_ForeColorDisabled);
+            }
         }
 
         //функция: отвечает за прорисовку кнопки без картинки
@@ -197,7 +205,7 @@ namespace NORSALIO.ColorButton
             // Needed here for the text brush used by DrawStringToButton.
             CollectColors();
 
-            ImageAttributes imAtt = new ImageAttributes();
+            using ImageAttributes imAtt = new ImageAttributes();
 
             //background
             if (this._State == State.Up)
@@ -374,7 +382,7 @@ namespace NORSALIO.ColorButton
             //draw icon
             if (toUse != null)
             {
-                ImageAttributes imAtt = new ImageAttributes();
+                using ImageAttributes imAtt = new ImageAttributes();
                 if (_TransparentIcon)
                 {
                     // As with images, the top-left pixel's colour becomes transparent.
@@ -451,6 +459,8 @@ namespace NORSALIO.ColorButton
             // or height makes the Bitmap constructor throw.
             if (_OffScreenBitmap == null || _OffScreenBitmap.Width != Width || _OffScreenBitmap.Height != Height)
             {
+                _Graphics?.Dispose();
+                _OffScreenBitmap?.Dispose();
                 _OffScreenBitmap = new Bitmap(Width, Height);
                 _Graphics = Graphics.FromImage(_OffScreenBitmap);
             }
@@ -458,6 +468,14 @@ namespace NORSALIO.ColorButton
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                _Pen?.Dispose();
+                _Brush?.Dispose();
+                _TextBrush?.Dispose();
+                _Graphics?.Dispose();
+                _OffScreenBitmap?.Dispose();
+            }
             base.Dispose(disposing);
         }
 
