@@ -203,6 +203,7 @@ namespace Tests
                 ("tbDecDegNWLat", "-3.5", '.', false), ("tbDecDegNWLat", "-3", 'x', false),
                 ("tbDegMinSecNWDegLat", "-3", '.', true), ("tbDegMinSecNWDegLat", "-3", '-', false),
                 ("tbDegMinSecNWMinLat", "1", '\b', true), ("tbENNorth", "12.5", '\b', true), ("tbDecDegNWLat", "-3.5", '\b', true),  // Backspace
+                ("tbDegMinSecNWMinLat", "1", '\x16', true), ("tbENNorth", "12.5", '\x03', true), ("tbDecDegNWLat", "-3.5", '\x1a', true),  // Ctrl+V, C, Z
             };
             Run(() =>
             {

@@ -604,8 +604,9 @@ namespace TorvoMex
         // Check the character is a digit
         private bool NumericOnlyHandled(char c)
         {
-            // Handled true swallows the key, so every non-digit but Backspace is rejected.
-            if (!Char.IsDigit(c) && !c.Equals('\b'))
+            // Handled true swallows the key, so every non-digit but a control key (Backspace, Ctrl+C,
+            // Ctrl+V...) is rejected.
+            if (!Char.IsDigit(c) && !Char.IsControl(c))
             {
                 return true;
             }
@@ -615,9 +616,9 @@ namespace TorvoMex
         // Check for numbers - preceding decimal place
         private bool NumericAndDecimalOnlyHandled(TextBox textBox, char c)
         {
-            // Digits and Backspace pass. A '.' passes only while the box has none, so typing '.'
+            // Digits and control keys pass. A '.' passes only while the box has none, so typing '.'
             // into "12.5" is swallowed. Anything else is swallowed.
-            if (!Char.IsDigit(c) && !c.Equals('\b'))
+            if (!Char.IsDigit(c) && !Char.IsControl(c))
             {
                 if (c.Equals('.'))
                 {
@@ -641,9 +642,9 @@ namespace TorvoMex
         // Check for numbers - preceding decimal and negative sign
         private bool NumericAndDecimalAndMinusOnlyHandled(TextBox textBox, char c)
         {
-            // Digits and Backspace pass. '.' and '-' each pass only while the box has none of that
-            // character. Everything else is swallowed.
-            if (!Char.IsDigit(c) && !c.Equals('\b'))
+            // Digits and control keys pass. '.' and '-' each pass only while the box has none of
+            // that character. Everything else is swallowed.
+            if (!Char.IsDigit(c) && !Char.IsControl(c))
             {
                 if (c.Equals('.'))
                 {
