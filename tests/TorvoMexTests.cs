@@ -88,6 +88,26 @@ namespace Tests
             Assert.StartsWith("Get co-ords from file.", shown.Single().Text);
         }
 
+        // The imports and the size probe close the files they read, so they can be saved over.
+        [Fact]
+        public void ImportsAndImageSize_CloseTheirFiles()
+        {
+            Run(() =>
+            {
+                using (var f = Open())
+                {
+                    string gpm = Path.ChangeExtension(Jpg, ".gpm"), jgw = Path.ChangeExtension(Jpg, ".jgw"), bmp = Path.ChangeExtension(Jpg, ".bmp");
+                    File.WriteAllLines(gpm, new[] { "North=-33.85" });
+                    File.WriteAllLines(jgw, new[] { "2.5", "0", "0", "-2", "500000", "6250000" });
+                    using (var b = new Bitmap(40, 30)) b.Save(bmp, ImageFormat.Bmp);
+                    Call(f, "ReadCoordsFromGPM", gpm);
+                    Call(f, "ReadCoordsFromJGW", jgw);
+                    foreach (var image in new[] { Jpg, bmp }) typeof(Form1).Assembly.GetType("TorvoMex.ImageHeader").GetMethod("GetSize").Invoke(null, new object[] { image });
+                    foreach (var file in new[] { gpm, jgw, Jpg, bmp }) File.Open(file, FileMode.Open, FileAccess.ReadWrite).Dispose();   // sharing violation while still open
+                }
+            });
+        }
+
         [Fact]
         public void CreateMap_FromLatLong_WritesBmpAndMapLib()
         {

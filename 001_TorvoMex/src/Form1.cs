@@ -118,38 +118,40 @@ namespace TorvoMex
                 // zero values.
                 if (File.Exists(file))
                 {
-                    StreamReader sr = new StreamReader(file);
-                    string line = "";
-                    while ((line = sr.ReadLine()) != null)
+                    using (StreamReader sr = new StreamReader(file))
                     {
-                        if (ln == 0)
+                        string line = "";
+                        while ((line = sr.ReadLine()) != null)
                         {
-                            // Double.Parse uses the current culture, so the decimal separator in
-                            // the file must match it.
-                            scaleY = Double.Parse(line);
-                        }
-                        else if (ln == 1)
-                        {
-                            Double.Parse(line);
-                        }
-                        else if (ln == 2)
-                        {
-                            Double.Parse(line);
-                        }
-                        else if (ln == 3)
-                        {
-                            scaleX = Double.Parse(line);
-                        }
-                        else if (ln == 4)
-                        {
-                            yOffSet = Double.Parse(line);
-                        }
-                        else if (ln == 5)
-                        {
-                            xOffSet = Double.Parse(line);
-                        }
+                            if (ln == 0)
+                            {
+                                // Double.Parse uses the current culture, so the decimal separator in
+                                // the file must match it.
+                                scaleY = Double.Parse(line);
+                            }
+                            else if (ln == 1)
+                            {
+                                Double.Parse(line);
+                            }
+                            else if (ln == 2)
+                            {
+                                Double.Parse(line);
+                            }
+                            else if (ln == 3)
+                            {
+                                scaleX = Double.Parse(line);
+                            }
+                            else if (ln == 4)
+                            {
+                                yOffSet = Double.Parse(line);
+                            }
+                            else if (ln == 5)
+                            {
+                                xOffSet = Double.Parse(line);
+                            }
 
-                        ln++;
+                            ln++;
+                        }
                     }
                 }
 
@@ -352,34 +354,36 @@ namespace TorvoMex
                 // still switches to the decimal-degree tab.
                 if (File.Exists(file))
                 {
-                    StreamReader sr = new StreamReader(file);
-                    string line = "";
-                    while ((line = sr.ReadLine()) != null)
+                    using (StreamReader sr = new StreamReader(file))
                     {
-                        try
+                        string line = "";
+                        while ((line = sr.ReadLine()) != null)
                         {
-                            // A keyword counts anywhere in the line, at its start too. Checks run
-                            // east, west, north, south, and the first match wins.
-                            if (line.ToLower().IndexOf("east") >= 0)
+                            try
                             {
-                                // With no '=', IndexOf gives -1, so Substring(0) copies the whole
-                                // trimmed line.
-                                tbDecDegSELong.Text = line.Substring(line.IndexOf("=") + 1).Trim();
+                                // A keyword counts anywhere in the line, at its start too. Checks run
+                                // east, west, north, south, and the first match wins.
+                                if (line.ToLower().IndexOf("east") >= 0)
+                                {
+                                    // With no '=', IndexOf gives -1, so Substring(0) copies the whole
+                                    // trimmed line.
+                                    tbDecDegSELong.Text = line.Substring(line.IndexOf("=") + 1).Trim();
+                                }
+                                else if (line.ToLower().IndexOf("west") >= 0)
+                                {
+                                    tbDecDegNWLong.Text = line.Substring(line.IndexOf("=") + 1).Trim();
+                                }
+                                else if (line.ToLower().IndexOf("north") >= 0)
+                                {
+                                    tbDecDegNWLat.Text = line.Substring(line.IndexOf("=") + 1).Trim();
+                                }
+                                else if (line.ToLower().IndexOf("south") >= 0)
+                                {
+                                    tbDecDegSELat.Text = line.Substring(line.IndexOf("=") + 1).Trim();
+                                }
                             }
-                            else if (line.ToLower().IndexOf("west") >= 0)
-                            {
-                                tbDecDegNWLong.Text = line.Substring(line.IndexOf("=") + 1).Trim();
-                            }
-                            else if (line.ToLower().IndexOf("north") >= 0)
-                            {
-                                tbDecDegNWLat.Text = line.Substring(line.IndexOf("=") + 1).Trim();
-                            }
-                            else if (line.ToLower().IndexOf("south") >= 0)
-                            {
-                                tbDecDegSELat.Text = line.Substring(line.IndexOf("=") + 1).Trim();
-                            }
+                            catch (Exception) { return false; }
                         }
-                        catch (Exception) { return false; }
                     }
                     return true;
                 }
