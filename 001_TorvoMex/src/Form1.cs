@@ -32,8 +32,8 @@ namespace TorvoMex
             // Get image size
             ImageHeader.GetSize(txtImagePath.Text);
 
-            // Clear image incase there are file locks
-            pbImage.Image = null;
+            // Clear image and release the previous one incase there are file locks
+            using (pbImage.Image) pbImage.Image = null;
 
             try
             {
@@ -158,8 +158,11 @@ namespace TorvoMex
                 tbENNorth.Text = xOffSet.ToString();
                 tbENWest.Text = yOffSet.ToString();
 
-                tbENSouth.Text = Convert.ToString(xOffSet + (scaleX * Image.FromFile(txtImagePath.Text).Height));
-                tbENEast.Text = Convert.ToString(yOffSet + (scaleY * Image.FromFile(txtImagePath.Text).Width));
+                using (Image image = Image.FromFile(txtImagePath.Text))
+                {
+                    tbENSouth.Text = Convert.ToString(xOffSet + (scaleX * image.Height));
+                    tbENEast.Text = Convert.ToString(yOffSet + (scaleY * image.Width));
+                }
 
                 // The name match is exact. If no item matches, the grid selection is left as it
                 // was.
@@ -591,8 +594,10 @@ namespace TorvoMex
                 {
                     // Any non-.bmp extension, compared case-insensitively, is re-encoded. An
                     // existing .bmp with the same base name is overwritten.
-                    Bitmap source = new Bitmap(filename); // Create the image
-                    source.Save(Path.ChangeExtension(filename, ".bmp"), System.Drawing.Imaging.ImageFormat.Bmp); // convert to a bitmap
+                    using (Bitmap source = new Bitmap(filename)) // Create the image
+                    {
+                        source.Save(Path.ChangeExtension(filename, ".bmp"), System.Drawing.Imaging.ImageFormat.Bmp); // convert to a bitmap
+                    }
                 }
             }
             catch
