@@ -118,51 +118,47 @@ namespace TorvoMex
                 // zero values.
                 if (File.Exists(file))
                 {
-                    using (StreamReader sr = new StreamReader(file))
+                    using StreamReader sr = new StreamReader(file);
+                    string line = "";
+                    while ((line = sr.ReadLine()) != null)
                     {
-                        string line = "";
-                        while ((line = sr.ReadLine()) != null)
+                        if (ln == 0)
                         {
-                            if (ln == 0)
-                            {
-                                // Double.Parse uses the current culture, so the decimal separator in
-                                // the file must match it.
-                                scaleY = Double.Parse(line);
-                            }
-                            else if (ln == 1)
-                            {
-                                Double.Parse(line);
-                            }
-                            else if (ln == 2)
-                            {
-                                Double.Parse(line);
-                            }
-                            else if (ln == 3)
-                            {
-                                scaleX = Double.Parse(line);
-                            }
-                            else if (ln == 4)
-                            {
-                                yOffSet = Double.Parse(line);
-                            }
-                            else if (ln == 5)
-                            {
-                                xOffSet = Double.Parse(line);
-                            }
-
-                            ln++;
+                            // Double.Parse uses the current culture, so the decimal separator in
+                            // the file must match it.
+                            scaleY = Double.Parse(line);
                         }
+                        else if (ln == 1)
+                        {
+                            Double.Parse(line);
+                        }
+                        else if (ln == 2)
+                        {
+                            Double.Parse(line);
+                        }
+                        else if (ln == 3)
+                        {
+                            scaleX = Double.Parse(line);
+                        }
+                        else if (ln == 4)
+                        {
+                            yOffSet = Double.Parse(line);
+                        }
+                        else if (ln == 5)
+                        {
+                            xOffSet = Double.Parse(line);
+                        }
+
+                        ln++;
                     }
                 }
 
                 tbENNorth.Text = xOffSet.ToString();
                 tbENWest.Text = yOffSet.ToString();
 
-                using (Image image = Image.FromFile(txtImagePath.Text))
-                {
-                    tbENSouth.Text = Convert.ToString(xOffSet + (scaleX * image.Height));
-                    tbENEast.Text = Convert.ToString(yOffSet + (scaleY * image.Width));
-                }
+                using Image image = Image.FromFile(txtImagePath.Text);
+                tbENSouth.Text = Convert.ToString(xOffSet + (scaleX * image.Height));
+                tbENEast.Text = Convert.ToString(yOffSet + (scaleY * image.Width));
 
                 // The name match is exact. If no item matches, the grid selection is left as it
                 // was.
@@ -357,36 +353,34 @@ namespace TorvoMex
                 // still switches to the decimal-degree tab.
                 if (File.Exists(file))
                 {
-                    using (StreamReader sr = new StreamReader(file))
+                    using StreamReader sr = new StreamReader(file);
+                    string line = "";
+                    while ((line = sr.ReadLine()) != null)
                     {
-                        string line = "";
-                        while ((line = sr.ReadLine()) != null)
+                        try
                         {
-                            try
+                            // A keyword counts anywhere in the line, at its start too. Checks run
+                            // east, west, north, south, and the first match wins.
+                            if (line.ToLower().IndexOf("east") >= 0)
                             {
-                                // A keyword counts anywhere in the line, at its start too. Checks run
-                                // east, west, north, south, and the first match wins.
-                                if (line.ToLower().IndexOf("east") >= 0)
-                                {
-                                    // With no '=', IndexOf gives -1, so Substring(0) copies the whole
-                                    // trimmed line.
-                                    tbDecDegSELong.Text = line.Substring(line.IndexOf("=") + 1).Trim();
-                                }
-                                else if (line.ToLower().IndexOf("west") >= 0)
-                                {
-                                    tbDecDegNWLong.Text = line.Substring(line.IndexOf("=") + 1).Trim();
-                                }
-                                else if (line.ToLower().IndexOf("north") >= 0)
-                                {
-                                    tbDecDegNWLat.Text = line.Substring(line.IndexOf("=") + 1).Trim();
-                                }
-                                else if (line.ToLower().IndexOf("south") >= 0)
-                                {
-                                    tbDecDegSELat.Text = line.Substring(line.IndexOf("=") + 1).Trim();
-                                }
+                                // With no '=', IndexOf gives -1, so Substring(0) copies the whole
+                                // trimmed line.
+                                tbDecDegSELong.Text = line.Substring(line.IndexOf("=") + 1).Trim();
                             }
-                            catch (Exception) { return false; }
+                            else if (line.ToLower().IndexOf("west") >= 0)
+                            {
+                                tbDecDegNWLong.Text = line.Substring(line.IndexOf("=") + 1).Trim();
+                            }
+                            else if (line.ToLower().IndexOf("north") >= 0)
+                            {
+                                tbDecDegNWLat.Text = line.Substring(line.IndexOf("=") + 1).Trim();
+                            }
+                            else if (line.ToLower().IndexOf("south") >= 0)
+                            {
+                                tbDecDegSELat.Text = line.Substring(line.IndexOf("=") + 1).Trim();
+                            }
                         }
+                        catch (Exception) { return false; }
                     }
                     return true;
                 }
@@ -594,10 +588,8 @@ namespace TorvoMex
                 {
                     // Any non-.bmp extension, compared case-insensitively, is re-encoded. An
                     // existing .bmp with the same base name is overwritten.
-                    using (Bitmap source = new Bitmap(filename)) // Create the image
-                    {
-                        source.Save(Path.ChangeExtension(filename, ".bmp"), System.Drawing.Imaging.ImageFormat.Bmp); // convert to a bitmap
-                    }
+                    using Bitmap source = new Bitmap(filename); // Create the image
+                    source.Save(Path.ChangeExtension(filename, ".bmp"), System.Drawing.Imaging.ImageFormat.Bmp); // convert to a bitmap
                 }
             }
             catch

@@ -33,13 +33,12 @@ namespace TorvoMex {
 					FileAccess.Read,
 					FileShare.Read
 				);
-				using(BinaryReader br = new BinaryReader(fs)) {
-					// Skips the BMP file header and info header size, so width and height are read as
-					// little-endian ints at offset 18; height may be negative for top-down bitmaps.
-					br.ReadBytes(18);
-					ret.Width = br.ReadInt32();
-					ret.Height = br.ReadInt32();
-				}
+				using BinaryReader br = new BinaryReader(fs);
+				// Skips the BMP file header and info header size, so width and height are read as
+				// little-endian ints at offset 18; height may be negative for top-down bitmaps.
+				br.ReadBytes(18);
+				ret.Width = br.ReadInt32();
+				ret.Height = br.ReadInt32();
 			} catch {
 				ret.Width = -1;
 				ret.Height = -1;
@@ -57,31 +56,30 @@ namespace TorvoMex {
 				FileAccess.Read,
 				FileShare.Read
 			);
-			using(BinaryReader br = new BinaryReader(fs)) {
-				// Matches the SOF0 marker, segment length 17 and 8-bit precision, so only baseline
-				// frames are found; height then width follow as big-endian 16-bit values.
-				byte[] soi = { 0xFF, 0xC0, 0x00, 0x11, 0x08 };
-				byte data = 0;
-				int i = 0;
-				while(br.BaseStream.Position < br.BaseStream.Length) {
-					data = br.ReadByte();
-					if(data.Equals(soi[i])) {
-						i++;
-					} else {
-						i = 0;
-					}
-					if (i == 5) {
-						byte[] dim = new byte[2];
-						// Bytes are swapped into little-endian order for BitConverter; values above
-						// 32767 come out negative through ToInt16.
-						dim[1] = br.ReadByte();
-						dim[0] = br.ReadByte();
-						int height = System.BitConverter.ToInt16(dim, 0);
-						dim[1] = br.ReadByte();
-						dim[0] = br.ReadByte();
-						int width = System.BitConverter.ToInt16(dim, 0);
-						return new Size(width, height);
-					}
+			using BinaryReader br = new BinaryReader(fs);
+			// Matches the SOF0 marker, segment length 17 and 8-bit precision, so only baseline
+			// frames are found; height then width follow as big-endian 16-bit values.
+			byte[] soi = { 0xFF, 0xC0, 0x00, 0x11, 0x08 };
+			byte data = 0;
+			int i = 0;
+			while(br.BaseStream.Position < br.BaseStream.Length) {
+				data = br.ReadByte();
+				if(data.Equals(soi[i])) {
+					i++;
+				} else {
+					i = 0;
+				}
+				if (i == 5) {
+					byte[] dim = new byte[2];
+					// Bytes are swapped into little-endian order for BitConverter; values above
+					// 32767 come out negative through ToInt16.
+					dim[1] = br.ReadByte();
+					dim[0] = br.ReadByte();
+					int height = System.BitConverter.ToInt16(dim, 0);
+					dim[1] = br.ReadByte();
+					dim[0] = br.ReadByte();
+					int width = System.BitConverter.ToInt16(dim, 0);
+					return new Size(width, height);
 				}
 			}
 			// Reached only when the marker sequence never appears; returns 0 by 0, not -1 by -1,
