@@ -107,9 +107,10 @@ namespace Tests
         [Fact]
         public void Attributes_AddsTypedColumnAndEditsItsValue()
         {
-            // A layer's table as MapFileInfo keeps it: the hidden shape ID column and one row.
+            // A layer's table as MapFileInfo keeps it: the hidden shape ID column and two rows.
             var info = new MapFileInfo();
             info.AddMapShapeIDToAttributeTable(7);
+            info.AddMapShapeIDToAttributeTable(3);
             DataTable table = info.AttributeTable;
             var seen = Run(() =>
             {
@@ -117,9 +118,13 @@ namespace Tests
                 {
                     f.GetType().GetProperty("AttributesTable").SetValue(f, table);
                     f.Show();
+                    // No attribute yet: Remove has nothing to remove and asks nothing.
+                    Call(f, "btnRemoveAttribute_Click", null, EventArgs.Empty);
                     Call(f, "btnAddAttribute_Click", null, EventArgs.Empty);
                     Assert.Contains("Yield", Field<ComboBox>(f, "cboAttributes").Items.Cast<string>());
                     var grid = Field<DataGrid>(f, "dgAttributes");
+                    // Sorted by shape ID, as a click on its header sorts: grid row 0 is ID 3.
+                    table.DefaultView.Sort = MapFileInfo.MapShapeIDField;
                     grid.CurrentCell = new DataGridCell(0, table.Columns.IndexOf("Yield"));
                     Call(f, "dgAttributes_Click", null, EventArgs.Empty);
                     f.Close();
@@ -145,7 +150,48 @@ namespace Tests
             DataColumn yield = table.Columns["Yield"];
             Assert.Equal(typeof(double), yield.DataType);
             Assert.Equal(new object[] { 10, 2 }, new[] { yield.ExtendedProperties["Length"], yield.ExtendedProperties["DecimalCount"] });
-            Assert.Equal(12.5, table.Rows[0]["Yield"]);
+            Assert.Equal(new object[] { 0.0, 12.5 }, new[] { table.Rows[0]["Yield"], table.Rows[1]["Yield"] });
+        }
+
+        [Fact]
+        public void PresetAttributeManager_AddsWhileOneIsSelected_RemoveShowsWhatIsLeft()
+        {
+            PresetAttributes presets = PresetAttributes.GetInstance();
+            var before = presets.Cast<PresetAttribute>().ToList();
+            string file = FileInZenlaTo("PresetAttributes.xml");
+            byte[] saved = File.Exists(file) ? File.ReadAllBytes(file) : null;
+            var names = new System.Collections.Generic.Queue<string>(new[] { "Crop", "Soil" });
+            presets.Clear();
+            try
+            {
+                var seen = Run(() =>
+                {
+                    using (var f = new frmPresetAttributeManager())
+                    {
+                        f.Show();
+                        Call(f, "btnAttributeAdd_Click", null, EventArgs.Empty);
+                        Call(f, "btnAttributeAdd_Click", null, EventArgs.Empty);   // while Crop is selected
+                        Assert.Equal("Soil", Field<ListBox>(f, "lbAttributes").SelectedItem);
+                        Call(f, "btnAttributeRemove_Click", null, EventArgs.Empty);
+                        Call(f, "btnAttributeRemove_Click", null, EventArgs.Empty);
+                        Assert.Equal("", Field<System.Windows.Forms.Label>(f, "lblAtrributeLength").Text);
+                        f.Close();
+                    }
+                }, m =>
+                {
+                    if (!Is(m, "frmTextInputDialog")) return DialogResult.OK;   // the delete confirmations
+                    Field<TextBox>(m.Form, "txtName").Text = names.Dequeue();
+                    return PressOK(m.Form);
+                });
+                Assert.Equal(4, seen.Count);
+                Assert.Empty(presets);
+            }
+            finally
+            {
+                presets.Clear();
+                presets.AddRange(before);
+                if (saved != null) File.WriteAllBytes(file, saved); else File.Delete(file);
+            }
         }
 
         [Fact]

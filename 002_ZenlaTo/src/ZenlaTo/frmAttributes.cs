@@ -304,6 +304,7 @@ namespace ZenlaTo
 			// cboAttributes
 			// 
 			this.cboAttributes.Anchor = ((AnchorStyles) ((AnchorStyles.Bottom | AnchorStyles.Left)));
+			this.cboAttributes.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cboAttributes.Location = new System.Drawing.Point(3, 10);
 			this.cboAttributes.Name = "cboAttributes";
 			this.cboAttributes.Size = new System.Drawing.Size(152, 22);
@@ -459,6 +460,8 @@ namespace ZenlaTo
 		/// <param name="e"></param>
 		private void btnRemoveAttribute_Click(object sender, System.EventArgs e)
 		{
+			// Only a listed attribute can be removed; an empty list offers none.
+			if(cboAttributes.SelectedIndex < 0) return;
 			// Cancel in the confirmation leaves the table untouched.
 			if(MessageBox.Show("Remove attribute: \n" + this.cboAttributes.Text + "?","ZenlaTo",System.Windows.Forms.MessageBoxButtons.OKCancel,System.Windows.Forms.MessageBoxIcon.Question,System.Windows.Forms.MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.Cancel) return;
 			AppLog.WriteLine("Remove attribute: " + this.cboAttributes.Text);
@@ -475,7 +478,7 @@ namespace ZenlaTo
 		/// <param name="e"></param>
 		private void btnAddAttribute_Click(object sender, System.EventArgs e)
 		{		
-			var f = new frmAddAttributes{Title = "New Attribute:"};
+			using var f = new frmAddAttributes{Title = "New Attribute:"};
 			var r = f.ShowDialog();
 			if(r == DialogResult.Cancel) return;
 			// Only the trimmed name is checked for being empty. The name as entered, untrimmed, is
@@ -544,7 +547,7 @@ namespace ZenlaTo
 		/// <param name="e"></param>
 		private void btnInfo_Click(object sender, System.EventArgs e)
 		{
-			frmAttributesInfo f = new frmAttributesInfo();
+			using frmAttributesInfo f = new frmAttributesInfo();
 			// The info dialog gets a copy, so nothing done there can change this table.
 			f.AttributesTable = _AttributesTable.Copy();
 			f.Title = "Attributes Info";
@@ -564,9 +567,9 @@ namespace ZenlaTo
 				// Get the attributes Table Column Collection
 		
 				if(_AttributesTable.Columns[dgAttributes.CurrentCell.ColumnNumber].ColumnName == MapFileInfo.MapShapeIDField) return;
-				var f = new frmEditAttributes();
+				using var f = new frmEditAttributes();
 				f.Title = "Edit: " + _AttributesTable.Columns[dgAttributes.CurrentCell.ColumnNumber].ColumnName + "; Row: " + Convert.ToString(dgAttributes.CurrentCell.RowNumber+1);
-				f.AttributeValue = _AttributesTable.Rows[dgAttributes.CurrentCell.RowNumber][dgAttributes.CurrentCell.ColumnNumber];
+				f.AttributeValue = _AttributesTable.DefaultView[dgAttributes.CurrentCell.RowNumber].Row[dgAttributes.CurrentCell.ColumnNumber];
 				f.AttributeType = DbaseFieldDescriptor.GetDbaseType(_AttributesTable.Columns[dgAttributes.CurrentCell.ColumnNumber].DataType);
 				f.AttributeName = _AttributesTable.Columns[dgAttributes.CurrentCell.ColumnNumber].ColumnName;
 				AppLog.WriteLine("Edit Attribute: " + f.AttributeName + "; Type: " + f.AttributeType);
@@ -577,21 +580,21 @@ namespace ZenlaTo
 				{
 					// The value is stored in the form matching the column's dbase type letter. Any
 					// other letter writes nothing.
-					_AttributesTable.Rows[dgAttributes.CurrentCell.RowNumber][dgAttributes.CurrentCell.ColumnNumber] = f.AttributeValue.ToString();
+					_AttributesTable.DefaultView[dgAttributes.CurrentCell.RowNumber].Row[dgAttributes.CurrentCell.ColumnNumber] = f.AttributeValue.ToString();
 				}
 				else if(f.AttributeType=='D')
 				{
-					_AttributesTable.Rows[dgAttributes.CurrentCell.RowNumber][dgAttributes.CurrentCell.ColumnNumber] = (DateTime)f.AttributeValue;
+					_AttributesTable.DefaultView[dgAttributes.CurrentCell.RowNumber].Row[dgAttributes.CurrentCell.ColumnNumber] = (DateTime)f.AttributeValue;
 				}
 				else if(f.AttributeType=='N') // Numeric
 				{
 					// Numeric edits are parsed as double. Text that does not parse throws, and the
 					// catch below handles it.
-					_AttributesTable.Rows[dgAttributes.CurrentCell.RowNumber][dgAttributes.CurrentCell.ColumnNumber] = double.Parse(f.AttributeValue.ToString());
+					_AttributesTable.DefaultView[dgAttributes.CurrentCell.RowNumber].Row[dgAttributes.CurrentCell.ColumnNumber] = double.Parse(f.AttributeValue.ToString());
 				}
 				else if(f.AttributeType=='L') // Logical
 				{
-					_AttributesTable.Rows[dgAttributes.CurrentCell.RowNumber][dgAttributes.CurrentCell.ColumnNumber] = (bool)f.AttributeValue;
+					_AttributesTable.DefaultView[dgAttributes.CurrentCell.RowNumber].Row[dgAttributes.CurrentCell.ColumnNumber] = (bool)f.AttributeValue;
 				}
 			}
 			catch(System.Exception ex)

@@ -343,6 +343,8 @@ namespace ZenlaTo
             _Attributes.RemoveAt(lbAttributes.SelectedIndex);
             LoadAttributes();
             _lbAttributes_SelectedIndexChangedSuspended = false;
+            // The type, length and precision labels follow the selection that LoadAttributes left.
+            lbAttributes_SelectedIndexChanged(this, EventArgs.Empty);
         }
         private void LoadAttributes()
         {
@@ -476,6 +478,12 @@ namespace ZenlaTo
             // This index always names the attribute whose values are shown, which is what
             // SaveAttributeValues writes back to.
             _SelectedAttributeIndex = this.lbAttributes.SelectedIndex;
+            // With no selection (the list cleared or emptied) there is no attribute to show.
+            if (_SelectedAttributeIndex == -1)
+            {
+                this.lblAtrributeLength.Text = this.lblAtrributeType.Text = this.lblAtrributePrecision.Text = "";
+                return;
+            }
             this.lblAtrributeLength.Text = _Attributes[this.lbAttributes.SelectedIndex].Length.ToString();
             this.lblAtrributeType.Text = _Attributes[this.lbAttributes.SelectedIndex].Type.ToString();
             this.lblAtrributePrecision.Text = _Attributes[this.lbAttributes.SelectedIndex].Precision.ToString();
