@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Google.KML;
 using GpsViewNET;
 using Xunit;
 using ZenlaTo;
@@ -62,6 +63,12 @@ namespace Tests
                 "<Placemark><name>Gate</name><MultiGeometry><Point><coordinates>151.3,-33.3</coordinates></Point>" +
                 "<LineString><coordinates>151.3,-33.3 151.35,-33.35</coordinates></LineString></MultiGeometry></Placemark>" +
                 "</Folder></Document></kml>");
+            // Only labels, the last one already a point of interest: its Polygon, Point and Line
+            // layers stay empty and go.
+            string dam = Path.Combine(dir, "dam.kml");
+            File.WriteAllText(dam, "<kml><Document><Placemark><name>Dam</name><Point><coordinates>151.3,-33.2</coordinates></Point></Placemark>" +
+                "<Placemark><name>Gate</name><Point><coordinates>151.3,-33.3</coordinates></Point></Placemark></Document></kml>");
+            string pick = kml;
 
             var modals = Run(() =>
             {
@@ -76,10 +83,48 @@ namespace Tests
                     Assert.Equal(new[] { "151 -33; 151.4 -33; 151.4 -33.4; 151 -33", "151.1 -33.1; 151.2 -33.1; 151.2 -33.2; 151.1 -33.1" }, Objects(map, "farm - Polygon"));
                     var layerMenu = Field<MenuItem>(main, "miLayerMain").MenuItems.Cast<MenuItem>().Select(mi => mi.Text).ToList();
                     Assert.Subset(new HashSet<string>(layerMenu), new HashSet<string> { "farm - Label", "farm - Point", "farm - Line", "farm - Polygon" });
+                    Field<MenuItem>(main, "miLayerMain").MenuItems.Cast<MenuItem>().First(i => i.Text == "farm - Label").PerformClick();
+                    ZenlaToApp.Click(main, "miModeGoTo");
+                    ComboBox poi = Field<ComboBox>(main, "cboPOI");
+                    Assert.Equal(new object[] { "Well", "Gate" }, poi.Items.Cast<object>());
+                    pick = dam;
+                    ZenlaToApp.Click(main, "miLayerLoad");
+                    Assert.Equal(new object[] { "Dam", "Gate" }, poi.Items.Cast<object>());
+                    var infos = ZenlaTo.Lib.LoadedMapFileInfos.GetInstance();
+                    Assert.True(infos.UserLayerExists("dam - Label"));
+                    Assert.False(infos.UserLayerExists("dam - Polygon") || infos.UserLayerExists("dam - Point") || infos.UserLayerExists("dam - Line"));
                     main.Close();
                 }
-            }, m => ZenlaToApp.PickFiles(m, kml) ?? DialogResult.Cancel);
-            Assert.Equal(new[] { "frmSelectLayers" }, modals.Select(m => m.Form?.GetType().Name ?? m.ToString()));
+            }, m => ZenlaToApp.PickFiles(m, pick) ?? DialogResult.Cancel);
+            Assert.Equal(new[] { "frmSelectLayers", "frmSelectLayers" }, modals.Select(m => m.Form?.GetType().Name ?? m.ToString()));
+        }
+
+        // A parsed document written out again keeps its folders and placemarks; numbers are
+        // written with a point whatever the culture, and schema field types by their KML names.
+        [Fact]
+        public void WritingKml_KeepsParsedPlacemarksAndWritesKmlNumbersAndTypes()
+        {
+            string kml = Path.Combine(dir, "paddocks.kml");
+            File.WriteAllText(kml, "<kml><Document><Folder><name>Paddocks</name><Placemark><name>North</name><Point><coordinates>151.2,-33.2</coordinates></Point></Placemark></Folder></Document></kml>");
+            geDocument doc = new geKML().FromKML(kml);
+            var style = new geStyle("lineStyle") { LineStyle = new geLineStyle { Width = 1.5f } };
+            doc.StyleSelectors.Add(style);
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            string written;
+            try
+            {
+                written = System.Text.Encoding.UTF8.GetString(new geKML(doc).ToKML());
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+            File.WriteAllText(kml, written);
+            geDocument again = new geKML().FromKML(kml);
+            Assert.Equal("North", again.Folders.Single().Placemarks.Single().Name);
+            Assert.Contains("<width>1.5</width>", written);
+            var text = new StringWriter();
+            using (var writer = new System.Xml.XmlTextWriter(text))
+                new geSimpleField { Name = "Yield", FieldType = geSchemaField.FieldTypes.geDouble }.ToKML(writer);
+            Assert.Equal("<SimpleField name=\"Yield\" type=\"double\" />", text.ToString());
         }
     }
 }

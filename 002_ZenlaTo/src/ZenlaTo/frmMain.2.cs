@@ -255,9 +255,8 @@ namespace ZenlaTo
                 }
 
 
-                // The count is never negative, so the file's bounding box is always merged, even
-                // when no shape was loaded.
-                if (lylabeltextshapeindex >= 0)
+                // The file's bounding box is merged only when a shape was loaded.
+                if (lylabeltextshapeindex > 0)
                 {
                     _MapBoundingBox.KeepExtremes(west, east, south, north);
 
@@ -320,8 +319,8 @@ namespace ZenlaTo
             ZenlaTo.Lib.MapFileInfo polygonFileInfo = new ZenlaTo.Lib.MapFileInfo(fileName, ShapeFileType.Polygon);
             polygonFileInfo.LayerName = polygonLayer.Name;
             // Each info is added now as well as later behind a UserLayerExists check, which skips
-            // a second add when the layer is already registered. The info for an empty layer stays
-            // in the list after its layer is deleted.
+            // a second add when the layer is already registered. The info for an empty layer is
+            // removed with its layer.
             _LoadedMapFileInfos.Add(polygonFileInfo);
 
             GpsViewNET.Layer lineLayer = CurrentMap.Layers.NewLayer(_LoadedMapFileInfos.GetUniqueLayerName(Path.GetFileNameWithoutExtension(fileName) + " - Line"));
@@ -567,6 +566,7 @@ namespace ZenlaTo
                 // The layer is deleted when nothing was placed on it, so no empty layer is left
                 // behind.
                 CurrentMap.Layers.Delete(labelLayer);
+                _LoadedMapFileInfos.RemoveMapFileInfo(labelFileInfo.LayerName);
             }
 
             if (pointCreated)
@@ -587,6 +587,7 @@ namespace ZenlaTo
             else
             {
                 CurrentMap.Layers.Delete(pointLayer);
+                _LoadedMapFileInfos.RemoveMapFileInfo(pointFileInfo.LayerName);
             }
 
             if (polygonCreated)
@@ -607,6 +608,7 @@ namespace ZenlaTo
             else
             {
                 CurrentMap.Layers.Delete(polygonLayer);
+                _LoadedMapFileInfos.RemoveMapFileInfo(polygonFileInfo.LayerName);
             }
 
             if (lineCreated)
@@ -626,6 +628,7 @@ namespace ZenlaTo
             else
             {
                 CurrentMap.Layers.Delete(lineLayer);
+                _LoadedMapFileInfos.RemoveMapFileInfo(lineFileInfo.LayerName);
             }
 
             return true;

@@ -156,6 +156,8 @@ namespace ZenlaTo
 
 		[DllImport("coredll.Dll")]
 		static extern int CreateProcess(string strImageName, string strCmdLine, IntPtr pProcessAttributes, IntPtr pThreadAttributes, int bInheritsHandle, int wCreationFlags, IntPtr pEnvironment, IntPtr pCurrentDir, byte[] bArray, ZenlaTo.Lib.ProcessInfo oProc);
+		[DllImport("coredll.Dll")]
+		static extern int CloseHandle(IntPtr hObject);
 
 		// Internal Variables
 		private Lib.MapBoundingBox _MapBoundingBox = new Lib.MapBoundingBox();
@@ -408,6 +410,7 @@ namespace ZenlaTo
 			// never visited.
 			int tIndex = 1;
 			bool tAddPoints = true;
+			bool tLabelMissing = false;
 
 			try
 			{
@@ -420,9 +423,8 @@ namespace ZenlaTo
 						{
 							if(tObj.ObjectType == ObjectType.Label)
 							{
-								// tAddPoints is reset for every label, so only the last label on
-								// the layer decides. If it is already in the combo, the rebuild is
-								// skipped, even when earlier labels are new.
+								// tAddPoints is reset for every label; tLabelMissing keeps whether
+								// any label was not in the combo.
 								tAddPoints = true;
 								GpsViewNET.Label lab = (GpsViewNET.Label)tObj;
 								// The comparison is by text, so two labels with the same text
@@ -435,6 +437,7 @@ namespace ZenlaTo
 										tAddPoints = false;
 									}
 								}
+								tLabelMissing |= tAddPoints;
 							}
 						}
 						catch(Exception) { }
@@ -443,9 +446,9 @@ namespace ZenlaTo
 				}
 			
 				// if all points exists in combo then exit
-				if(tAddPoints == false)
+				if(tAddPoints == false && !tLabelMissing)
 				{
-					// The early return happens only when the last label scanned was found in the
+					// The early return happens only when every label scanned was found in the
 					// combo. If the layer has no labels at all, tAddPoints stays true and the
 					// combo is rebuilt, ending up empty.
 					return;

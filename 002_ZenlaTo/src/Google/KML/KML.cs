@@ -27,9 +27,9 @@ namespace Google.KML
         public List<geFolder> Folders = new List<geFolder>();
 
         /// <summary>
-        /// Writes the optional id attribute, then the inherited feature content, then the schemas.
-        /// The id attribute must come right after WriteStartElement, before any child element is
-        /// written.
+        /// Writes the optional id attribute, then the inherited feature content, the folders, then
+        /// the schemas. The id attribute must come right after WriteStartElement, before any child
+        /// element is written.
         /// </summary>
         public override void ToKML(XmlTextWriter kml)
         {
@@ -39,6 +39,8 @@ namespace Google.KML
                 kml.WriteAttributeString("id", ID);
 
             base.ToKML(kml);
+            foreach (geFolder folder in Folders)
+                folder.ToKML(kml);
             foreach (geSchema schema in Schemas)
                 schema.ToKML(kml);
 

@@ -20,6 +20,8 @@ namespace Google.KML
                 kml.WriteAttributeString("id", this.ID);
 
             base.ToKML(kml);
+            foreach (gePlacemark placemark in Placemarks)
+                placemark.ToKML(kml);
 
             kml.WriteEndElement();
         }

@@ -23,7 +23,7 @@ namespace Google.KML
 			// The default width of 1 is left out.
 			if(this.Width!=1.0f)
 			{
-				kml.WriteElementString("width", this.Width.ToString());
+				kml.WriteElementString("width", this.Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			
 			kml.WriteEndElement() ;

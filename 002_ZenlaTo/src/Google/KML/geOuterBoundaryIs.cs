@@ -25,7 +25,7 @@ namespace Google.KML
         {
             while (reader.Read())
             {
-                if (reader.NodeType == XmlNodeType.Attribute)
+                if ((reader.NodeType == XmlNodeType.Element) && (reader.Name == "outerBoundaryIs"))
                     this.ID = reader.GetAttribute("id");
 
                 if ((reader.NodeType == XmlNodeType.Element) && (reader.Name == "LinearRing"))

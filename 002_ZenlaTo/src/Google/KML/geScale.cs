@@ -13,9 +13,9 @@ namespace Google.KML
 		{
 			kml.WriteStartElement("Scale");
 				// All three axes are always written, zero included.
-				kml.WriteElementString("x", x.ToString());
-				kml.WriteElementString("y", y.ToString());
-				kml.WriteElementString("z", z.ToString());
+				kml.WriteElementString("x", x.ToString(System.Globalization.CultureInfo.InvariantCulture));
+				kml.WriteElementString("y", y.ToString(System.Globalization.CultureInfo.InvariantCulture));
+				kml.WriteElementString("z", z.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			kml.WriteEndElement();
 		}
 	}

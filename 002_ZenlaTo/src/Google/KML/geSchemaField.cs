@@ -10,7 +10,7 @@ namespace Google.KML
 		public string Name;
 		public FieldTypes FieldType;
 		/// <summary>
-		/// Order and names matter, since ToString of a member is the type text written out.
+		/// Names matter: a member's name without "ge", in lower case, is the type text written out.
 		/// </summary>
 		public enum FieldTypes
 		{
@@ -34,8 +34,8 @@ namespace Google.KML
 		{
 			kml.WriteStartElement("SimpleField");
 				kml.WriteAttributeString("name",Name);
-				// Writes the enum name as it stands, e.g. "geString", not a bare type name.
-				kml.WriteAttributeString("type",FieldType.ToString());
+				// Writes the KML type name, e.g. "string" for geString.
+				kml.WriteAttributeString("type",FieldType.ToString().Substring(2).ToLowerInvariant());
 			kml.WriteEndElement();
 		}
 	}
@@ -49,7 +49,7 @@ namespace Google.KML
 			kml.WriteStartElement("SimpleArrayField");
 				kml.WriteAttributeString("name",Name);
 				// Same attributes as SimpleField; only the element name differs.
-				kml.WriteAttributeString("type",FieldType.ToString());
+				kml.WriteAttributeString("type",FieldType.ToString().Substring(2).ToLowerInvariant());
 			kml.WriteEndElement();
 		}
 	}
