@@ -210,26 +210,59 @@ namespace Tests
             });
         }
 
+        // Extents touching the equator or the prime meridian are merged, not taken for an empty box.
+        [Fact]
+        public void MapBoundingBox_MergesExtentsThatTouchZero()
+        {
+            var box = new ZenlaTo.Lib.MapBoundingBox();
+            box.KeepExtremes(0, 10, -5, 0);
+            box.KeepExtremes(-20, 5, -8, -1);
+            Assert.Equal(new[] { -20.0, 10, -8, 0 }, new[] { box.Xmin, box.Xmax, box.Ymin, box.Ymax });
+        }
+
+        // A label goes to its shape's row past padding rows with no ID; removing a shape takes
+        // each of its rows, adjacent ones too.
+        [Fact]
+        public void LayerTable_LabelSkipsPaddingRows_RemoveTakesEveryRowOfTheShape()
+        {
+            var info = new MapFileInfo();
+            info.InsertMapeShapeIDToAttributeTable(5, 1);
+            info.InsertLabelToMapShapeID("Gate", 5);
+            Assert.Equal("Gate", info.GetLabelFromMapShapeID(5));
+            info.AddMapShapeIDToAttributeTable(5);
+            info.RemoveMapShapeIDRowFromAttributeTable(5);
+            Assert.Equal(DBNull.Value, info.AttributeTable.Rows.Cast<DataRow>().Single()[MapFileInfo.MapShapeIDField]);
+        }
+
         [Fact]
         public void ZoomTo_CurrentFitsTheActiveLayer_AllFitsEveryLayer()
         {
             string west = Shp("west", ShapeFileType.Polygon, null, Square(151.00, -33.80, 0.01));
             string east = Shp("east", ShapeFileType.Polygon, null, Square(151.30, -33.90, 0.01));
+            string none = Shp("none", ShapeFileType.Polygon, null);
+            string well = Shp("well", ShapeFileType.Point, null, new[] { 151.15, -33.85 });
             Run(() =>
             {
                 using (frmMain main = Start())
                 {
                     Map map = MapOf(main);
                     bool Shown(double lat, double lon) => map.ClientRectangle.Contains(PixelOf(map, lat, lon));
-                    answer = Pick(west, east);
+                    answer = Pick(west, east, none);
                     ZenlaToApp.Click(main, "miLayerLoad");
                     Assert.Equal("east", ActiveLayer(main));   // the files load in reverse: the first listed ends active
+                    // The load fits the two squares; the file with no shapes adds nothing.
+                    Assert.True(Shown(-33.80, 151.00) && Shown(-33.91, 151.31));
+                    Assert.False(Shown(-33.60, 151.00));
                     ZenlaToApp.Click(main, "miLayerZoomCurrent");
                     Assert.True(Shown(-33.90, 151.30) && Shown(-33.91, 151.31));
                     Assert.False(Shown(-33.805, 151.005));
                     ZenlaToApp.Click(main, "miLayerZoomAll");
                     Assert.True(Shown(-33.80, 151.00) && Shown(-33.91, 151.31));
                     Assert.Equal("east", ActiveLayer(main));
+                    // A single point has no extent to fit: the map keeps its view.
+                    answer = Pick(well);
+                    ZenlaToApp.Click(main, "miLayerLoad");
+                    Assert.True(Shown(-33.80, 151.00) && Shown(-33.91, 151.31));
                 }
             });
         }

@@ -44,9 +44,8 @@ namespace ZenlaTo
       // Extents inside plus or minus 180 by 90 are treated as latitude and longitude.
       if (dYmax <= 90 && dYmin >= -90 && dXmax <= 180 && dXmin >= -180) { IsDatum = true; }
 
-      // A zero on any side counts as not set yet, so real extents that touch zero are replaced
-      // instead of merged.
-      if (Xmin == 0 || Xmax == 0 || Ymin == 0 || Ymax == 0)
+      // Zero on every side, as Reset leaves it, counts as not set yet.
+      if (Xmin == 0 && Xmax == 0 && Ymin == 0 && Ymax == 0)
       {
         Xmax = dXmax;
         Xmin = dXmin;
@@ -100,8 +99,9 @@ namespace ZenlaTo
         double dHeightRatio = (Ymax - Ymin) / (double)b2Height;
 
         // The shorter side is shrunk so the data keeps its aspect ratio.
-        if (dWidthRatio > dHeightRatio) { b2Height = (int)((dHeightRatio / dWidthRatio) * (double)b2Height); }
-        else { b2Width = (int)((dWidthRatio / dHeightRatio) * (double)b2Width); }
+        // Zero extents give a NaN ratio, whose checked conversion throws into the catch below.
+        if (dWidthRatio > dHeightRatio) { b2Height = checked((int)((dHeightRatio / dWidthRatio) * (double)b2Height)); }
+        else { b2Width = checked((int)((dWidthRatio / dHeightRatio) * (double)b2Width)); }
         Point pt1 = new GpsViewNET.Point(); pt1.X = 0; pt1.Y = 0;
         Point pt2 = new GpsViewNET.Point(); pt2.X = b2Width; pt2.Y = 0;
         Point pt3 = new GpsViewNET.Point(); pt3.X = b2Width; pt3.Y = b2Height;

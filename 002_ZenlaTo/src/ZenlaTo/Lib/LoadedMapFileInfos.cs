@@ -256,7 +256,8 @@ namespace ZenlaTo.Lib
            {
                 if (mapShapeID.Equals(this.AttributeTable.Rows[i][ MapShapeIDField]))
                 {
-                    this.AttributeTable.Rows.RemoveAt(i);
+                    // The next row moves up into i, so i is looked at again.
+                    this.AttributeTable.Rows.RemoveAt(i--);
                 }
             }
         }
@@ -295,10 +296,10 @@ namespace ZenlaTo.Lib
                 }
 
                 // Only the first row with this ID gets the label; if no row matches, nothing
-                // changes.
+                // changes. A row with an empty ID (padding) never matches.
                 for (int i = 0; i < AttributeTable.Rows.Count; i++)
                 {
-                    if ((int)AttributeTable.Rows[i][MapShapeIDField] == mapShapeID)
+                    if (mapShapeID.Equals(AttributeTable.Rows[i][MapShapeIDField]))
                     {
                         AttributeTable.Rows[i][LabelField] = text;
                         break;
@@ -326,7 +327,7 @@ namespace ZenlaTo.Lib
             {
                 for (int i = 0; i < AttributeTable.Rows.Count; i++)
                 {
-                    if ((int)AttributeTable.Rows[i][MapShapeIDField] == mapShapeID)
+                    if (mapShapeID.Equals(AttributeTable.Rows[i][MapShapeIDField]))
                     {
                         labelText = AttributeTable.Rows[i][LabelField].ToString();
                         break;

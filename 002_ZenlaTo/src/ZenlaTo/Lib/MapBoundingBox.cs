@@ -45,10 +45,9 @@ namespace ZenlaTo.Lib
 
         public void KeepExtremes(double dXmin, double dXmax, double dYmin, double dYmax)
         {
-            // Zero on any edge is taken to mean the box is still empty, so the first extent
-            // replaces it outright. An extent that truly lies on a zero coordinate also makes the
-            // box restart.
-            if (this.Xmin == 0 || Xmax == 0 || Ymin == 0 || Ymax == 0)
+            // Zero on every edge, as Reset leaves it, is taken to mean the box is still empty, so
+            // the first extent replaces it outright.
+            if (this.Xmin == 0 && Xmax == 0 && Ymin == 0 && Ymax == 0)
             {
                 this.Xmax = dXmax;
                 this.Xmin = dXmin;
@@ -65,7 +64,7 @@ namespace ZenlaTo.Lib
         public void KeepExtremes(double latitude, double longitude)
         {
             // Same empty test as above. A single point gives a box with zero width and height.
-            if (this.Xmin == 0 || Xmax == 0 || Ymin == 0 || Ymax == 0)
+            if (this.Xmin == 0 && Xmax == 0 && Ymin == 0 && Ymax == 0)
             {
                 this.Xmax = longitude;
                 this.Xmin = longitude;
@@ -148,13 +147,14 @@ namespace ZenlaTo.Lib
                 double HeightWidthRatio = (this.Ymax - this.Ymin) / mapHeight;
                 if (WidthHeightRatio > HeightWidthRatio)
                 {
-                    // A box with zero height and width gives a NaN ratio here, and the exception
-                    // this causes is caught and logged below.
-                    mapHeight = (int)((HeightWidthRatio / WidthHeightRatio) * mapHeight);
+                    mapHeight = checked((int)((HeightWidthRatio / WidthHeightRatio) * mapHeight));
                 }
                 else
                 {
-                    mapWidth = (int)((WidthHeightRatio / HeightWidthRatio) * mapWidth);
+                    // A box with zero height and width gives a NaN ratio here. Its checked
+                    // conversion throws, and the exception is caught and logged below, so the map
+                    // keeps its scale.
+                    mapWidth = checked((int)((WidthHeightRatio / HeightWidthRatio) * mapWidth));
                 }
 
                 Loc1_Location = new Point();

@@ -53,7 +53,8 @@ namespace ZenlaTo.Lib
             int index = base.Add(value);
             // Passing false sorts ascending by name; true would reverse the order.
             base.Sort(new ViewsNameSort(false));
-            return index;
+            // The view's index after the sort, not where it was appended.
+            return base.IndexOf(value);
         }
 
     }
