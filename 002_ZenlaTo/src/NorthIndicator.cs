@@ -15,9 +15,10 @@ class NorthIndicator
   public static Bitmap Draw(double direction, int width, int height)
   {
     Bitmap b = new Bitmap(width, height);
-    Graphics g = Graphics.FromImage(b);
+    using Graphics g = Graphics.FromImage(b);
+    using Pen pen = new Pen(Color.Black);
     g.Clear(Color.White);
-    g.DrawEllipse(new Pen(Color.Black), 0, 0, width - 1, height - 1);
+    g.DrawEllipse(pen, 0, 0, width - 1, height - 1);
     // The angle is mirrored, so a heading of 90 puts the line at 270 degrees, pointing left toward
     // north.
     double inverseDirection = (360.0 - direction);
@@ -25,7 +26,7 @@ class NorthIndicator
     int xEnd = (width / 2) + (int)((width / 2) * Math.Sin(2* Math.PI * inverseDirection / 360));
     // Y is subtracted because screen Y grows downward.
     int yEnd = (height / 2) - (int)((height / 2) * Math.Cos(2 * Math.PI * inverseDirection / 360));
-    g.DrawLine(new Pen(Color.Black, 1), width / 2, height / 2, xEnd, yEnd);
+    g.DrawLine(pen, width / 2, height / 2, xEnd, yEnd);
     
     return b;
   }

@@ -17,15 +17,15 @@ namespace ZenlaTo
 
 		public static void WriteLine(string line)
 		{
-			// Any failure, such as a missing folder, is dropped so logging never throws to the
-			// caller.
+			// Any failure, such as a missing folder or a failed write, is dropped so logging never
+			// throws to the caller; the file is closed either way.
 			try
 			{
 				// Opens, writes and closes on every call, so the file is never held open between
 				// lines.
 				lock (o) // mutex/monitor - protects TextWriter Write & Flush 
 				{
-					StreamWriter w = new StreamWriter(FilePath, true); // .Net default is UTF8
+					using StreamWriter w = new StreamWriter(FilePath, true); // .Net default is UTF8
 					w.WriteLine(line);    
 					w.Flush();
 					w.Close(); 

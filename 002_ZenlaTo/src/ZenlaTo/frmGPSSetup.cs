@@ -591,7 +591,8 @@ namespace ZenlaTo
         {
             short sats = objSats.Count;
             this.lblSatellites.Text = "Satellites (" + sats + "):";
-            for (int i = 1; i <= sats; i++)
+            // There are twelve bars; satellites past the twelfth are counted but not shown.
+            for (int i = 1; i <= sats && i <= 12; i++)
             {
                 GpsToolsNET.Satellite sat = objSats.Item((short)i);
                 (pnlSats.Controls["pbSat" + i] as ProgressBar).Value = (int)sat.SNR;

@@ -607,7 +607,7 @@ namespace ZenlaTo
                 kml.Comments.Add("Build: v" + this.BuildVersion);
                 kml.Comments.Add("Build Date: " + this.BuildDate);
                 kml.Comments.Add(this.BuildURL);
-				BinaryWriter bw = new BinaryWriter(File.Open(tpath, FileMode.OpenOrCreate));
+				BinaryWriter bw = new BinaryWriter(File.Open(tpath, FileMode.Create));
 				bw.Write(kml.ToKML());
 				bw.Close();
 				if (File.Exists(tpath))
@@ -846,7 +846,7 @@ namespace ZenlaTo
 
 			AppLog.WriteLine("----------------------------");
 			AppLog.WriteLine("Show attributes edit form");
-			frmAttributes aForm = new frmAttributes();
+			using frmAttributes aForm = new frmAttributes();
 			aForm.Title = this.GetActiveLayerName() + "; Attributes";
 			//Send a copy only
 			MapFileInfo mfi = this._LoadedMapFileInfos.GetMapFileInfo(this.GetActiveLayerName());

@@ -79,7 +79,7 @@ namespace ZenlaTo
                     AppLog.WriteLine("Crop Scout Called");
 
                     // Start and wait for command to return result back to ZenlaTo
-                    ZenlaTo.CropScout.frmCancel oNGSWait = new ZenlaTo.CropScout.frmCancel(oSample);
+                    using ZenlaTo.CropScout.frmCancel oNGSWait = new ZenlaTo.CropScout.frmCancel(oSample);
                     // The wait dialog is modal, so this handler does not return until that dialog
                     // closes.
                     oNGSWait.ShowDialog();
@@ -504,7 +504,7 @@ namespace ZenlaTo
             }
 
             // Show Selected Directory
-            frmSelectLayers frmLayerSelect = new frmSelectLayers();
+            using frmSelectLayers frmLayerSelect = new frmSelectLayers();
 
             if (_CurrentMappingMode == frmMain.MappingMode.CropScout)
             {
@@ -826,9 +826,11 @@ namespace ZenlaTo
         private void miHelpContents_Click(object sender, System.EventArgs e)
         {
             Lib.ProcessInfo lProcessInfo = new Lib.ProcessInfo();
-            // The help page is opened by starting the browser process directly. The process
-            // handles filled into lProcessInfo are never used afterwards.
+            // The help page is opened by starting the browser process directly. The process and
+            // thread handles filled into lProcessInfo are not needed, so they are closed.
             CreateProcess(@"iexplore.exe", @"\Program Files\ZenlaTo\Help\Help.htm", IntPtr.Zero, IntPtr.Zero, 0, 0, IntPtr.Zero, IntPtr.Zero, new byte[128], lProcessInfo);
+            CloseHandle((IntPtr)lProcessInfo.Process);
+            CloseHandle((IntPtr)lProcessInfo.Thread);
         }
 
         #endregion

@@ -78,10 +78,10 @@ namespace ZenlaTo.Lib
 					if ((menu.Text != "-") && (menu.MenuItems.Count <= 0)) // it has no sub-menus
 					{
 						menu.Checked = check;
-						if (recurse)
-						{
-							CheckMenuItems(menu, check, recurse);
-						}
+					}
+					if (recurse)
+					{
+						CheckMenuItems(menu, check, recurse);
 					}
 				}
 			}

@@ -15,12 +15,13 @@ namespace ZenlaTo.Lib
             Bitmap indicator = new Bitmap(width, height);
 
             //set up the graphics object
-            Graphics g = Graphics.FromImage(indicator);
+            using Graphics g = Graphics.FromImage(indicator);
+            using Pen pen = new Pen(Color.Black);
 
             //clear
             g.Clear(Color.White);
             // The size minus one keeps the outline inside the last pixel row and column.
-            g.DrawEllipse(new Pen(Color.Black), 0, 0, width - 1, height - 1);
+            g.DrawEllipse(pen, 0, 0, width - 1, height - 1);
 
             //find the point on the edge on a projection of the direction wanted
             //360 - direction to get the rotation correct (GPS so 0 is north up and increase clocwise)
@@ -31,7 +32,7 @@ namespace ZenlaTo.Lib
             int endY = height / 2 - (int)((height / 2) * (Math.Cos(2 * Math.PI * ArcAngle / 360)));
 
             //draw the line
-            g.DrawLine(new Pen(Color.Black, 1F), width / 2, height / 2, endX, endY);
+            g.DrawLine(pen, width / 2, height / 2, endX, endY);
 
             return indicator;
         }

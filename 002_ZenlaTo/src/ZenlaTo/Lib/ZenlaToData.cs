@@ -183,7 +183,7 @@ namespace ZenlaTo.Lib
             {
                 AppLog.WriteLine("-------------------------------------------");
                 AppLog.WriteLine(@"Reading: \My Documents\ZenlaTo\Settings.xml");
-                FileStream _ReadStream = new FileStream(@"\My Documents\ZenlaTo\Settings.xml", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                using FileStream _ReadStream = new FileStream(@"\My Documents\ZenlaTo\Settings.xml", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 this.ReadXml(_ReadStream);
                 _ReadStream.Close();
             }
@@ -198,7 +198,7 @@ namespace ZenlaTo.Lib
             {
                 File.Delete(@"\My Documents\ZenlaTo\Settings.xml");
             }
-            FileStream _WriteStream = new FileStream(@"\My Documents\ZenlaTo\Settings.xml", FileMode.Create, FileAccess.Write, FileShare.None);
+            using FileStream _WriteStream = new FileStream(@"\My Documents\ZenlaTo\Settings.xml", FileMode.Create, FileAccess.Write, FileShare.None);
             this.WriteXml(_WriteStream);
             _WriteStream.Close();
         }
