@@ -510,7 +510,7 @@ namespace ZenlaTo
 
                 ZenlaTo.CropScout.FairportInterface.CallGPSScout();
 
-                ZenlaTo.CropScout.frmCancel _FormCancel = new ZenlaTo.CropScout.frmCancel(_Sample);
+                using ZenlaTo.CropScout.frmCancel _FormCancel = new ZenlaTo.CropScout.frmCancel(_Sample);
                 if (_FormCancel.ShowDialog() == DialogResult.Cancel) return;
 
                 // Actual button was pressed
