@@ -105,10 +105,10 @@ namespace TorvoMex
         /// <returns></returns>
         bool ReadCoordsFromJGW(string file)
         {
-            double scaleY = 0;
             double scaleX = 0;
-            double xOffSet = 0;
+            double scaleY = 0;
             double yOffSet = 0;
+            double xOffSet = 0;
 
             // Line number
             int ln = 0;
@@ -126,7 +126,7 @@ namespace TorvoMex
                         {
                             // Double.Parse uses the current culture, so the decimal separator in
                             // the file must match it.
-                            scaleY = Double.Parse(line);
+                            scaleX = Double.Parse(line);
                         }
                         else if (ln == 1)
                         {
@@ -138,27 +138,27 @@ namespace TorvoMex
                         }
                         else if (ln == 3)
                         {
-                            scaleX = Double.Parse(line);
+                            scaleY = Double.Parse(line);
                         }
                         else if (ln == 4)
                         {
-                            yOffSet = Double.Parse(line);
+                            xOffSet = Double.Parse(line);
                         }
                         else if (ln == 5)
                         {
-                            xOffSet = Double.Parse(line);
+                            yOffSet = Double.Parse(line);
                         }
 
                         ln++;
                     }
                 }
 
-                tbENNorth.Text = xOffSet.ToString();
-                tbENWest.Text = yOffSet.ToString();
+                tbENNorth.Text = yOffSet.ToString();
+                tbENWest.Text = xOffSet.ToString();
 
                 using Image image = Image.FromFile(txtImagePath.Text);
-                tbENSouth.Text = Convert.ToString(xOffSet + (scaleX * image.Height));
-                tbENEast.Text = Convert.ToString(yOffSet + (scaleY * image.Width));
+                tbENSouth.Text = Convert.ToString(yOffSet + (scaleY * image.Height));
+                tbENEast.Text = Convert.ToString(xOffSet + (scaleX * image.Width));
 
                 // The name match is exact. If no item matches, the grid selection is left as it
                 // was.
