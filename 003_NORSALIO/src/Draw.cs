@@ -18,19 +18,19 @@ namespace NORSALIO
 		{
 			//качество градиента будет точно таким же, как и высота кнопки
 			//шаг очень маленький, это вызывает увеличение количества вызовов на отрисовку, что сильно тормозит рисование
-			float aHeight = r.Height;
+			float height = r.Height;
 
 			// Always 1 for a non-zero height, so one band is drawn per pixel row. With a zero
 			// height the loop does not run.
-			float stepY = r.Height / aHeight;
-			float deltaR = start.R;
+			float stepY = r.Height / height;
+			float red = start.R;
 			// Colour change per row: red going from 255 to 0 over 20 rows moves by -12.75 each
 			// row.
-			float stepR = (end.R - start.R) / aHeight;
-			float deltaG = start.G;
-			float stepG = (end.G - start.G) / aHeight;
-			float deltaB = start.B;
-			float stepB = (end.B - start.B) / aHeight;
+			float stepR = (end.R - start.R) / height;
+			float green = start.G;
+			float stepG = (end.G - start.G) / height;
+			float blue = start.B;
+			float stepB = (end.B - start.B) / height;
 
 			for (int y = 0; y < r.Height; y += (int)stepY)
 			{
@@ -38,7 +38,7 @@ namespace NORSALIO
 				{
 					// Three-argument FromArgb gives an opaque colour, and the fractional channel
 					// values are truncated.
-					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB));
+					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)red, (int)green, (int)blue));
 					g.FillRectangle(brush,
 						0,
 						y,
@@ -47,7 +47,7 @@ namespace NORSALIO
 				}
 				else
 				{
-					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB));
+					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)red, (int)green, (int)blue));
 					g.FillEllipse(brush,
 						0,
 						y,
@@ -56,17 +56,17 @@ namespace NORSALIO
 				}
 				// Each channel stops advancing once it reaches its end value, so a channel whose
 				// start and end are equal never moves.
-				if (stepR > 0 && deltaR < end.R || stepR < 0 && deltaR > end.R)
+				if (stepR > 0 && red < end.R || stepR < 0 && red > end.R)
 				{
-					deltaR += stepR;
+					red += stepR;
 				}
-				if (stepG > 0 && deltaG < end.G || stepG < 0 && deltaG > end.G)
+				if (stepG > 0 && green < end.G || stepG < 0 && green > end.G)
 				{
-					deltaG += stepG;
+					green += stepG;
 				}
-				if (stepB > 0 && deltaB < end.B || stepB < 0 && deltaB > end.B)
+				if (stepB > 0 && blue < end.B || stepB < 0 && blue > end.B)
 				{
-					deltaB += stepB;
+					blue += stepB;
 				}
 			}
 		}
@@ -75,22 +75,22 @@ namespace NORSALIO
 
 			//качество градиента будет точно таким же, как и ширина кнопки
 			//шаг очень маленький, это вызывает увеличение количества вызовов на отрисовку, что сильно тормозит рисование
-			float aWidth = r.Width;
+			float width = r.Width;
 
 			// One column per pixel of width, each filled for the full height.
-			float stepX = r.Width / aWidth;
-			float deltaR = start.R;
-			float stepR = (end.R - start.R) / aWidth;
-			float deltaG = start.G;
-			float stepG = (end.G - start.G) / aWidth;
-			float deltaB = start.B;
-			float stepB = (end.B - start.B) / aWidth;
+			float stepX = r.Width / width;
+			float red = start.R;
+			float stepR = (end.R - start.R) / width;
+			float green = start.G;
+			float stepG = (end.G - start.G) / width;
+			float blue = start.B;
+			float stepB = (end.B - start.B) / width;
 
 			for (int x = 0; x < r.Width; x += (int)stepX)
 			{
 				if (shape == 0)
 				{
-					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB));
+					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)red, (int)green, (int)blue));
 					g.FillRectangle(brush,
 						x,
 						0,
@@ -99,24 +99,24 @@ namespace NORSALIO
 				}
 				else
 				{
-					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB));
+					using SolidBrush brush = new SolidBrush(Color.FromArgb((int)red, (int)green, (int)blue));
 					g.FillEllipse(brush,
 						x,
 						0,
 						(int)stepX,
 						r.Height);
 				}
-				if (stepR > 0 && deltaR < end.R || stepR < 0 && deltaR > end.R)
+				if (stepR > 0 && red < end.R || stepR < 0 && red > end.R)
 				{
-					deltaR += stepR;
+					red += stepR;
 				}
-				if (stepG > 0 && deltaG < end.G || stepG < 0 && deltaG > end.G)
+				if (stepG > 0 && green < end.G || stepG < 0 && green > end.G)
 				{
-					deltaG += stepG;
+					green += stepG;
 				}
-				if (stepB > 0 && deltaB < end.B || stepB < 0 && deltaB > end.B)
+				if (stepB > 0 && blue < end.B || stepB < 0 && blue > end.B)
 				{
-					deltaB += stepB;
+					blue += stepB;
 				}
 			}
 		}
