@@ -246,16 +246,16 @@ namespace TorvoMex
                     /* DMS */
                     // North/South is the latitudes' hemisphere. Longitudes are east, as their boxes
                     // take no minus.
-                    string bearing = rbNorth.Checked ? "North" : "South";
+                    string hemisphere = rbNorth.Checked ? "North" : "South";
 
                     latLonPoint1.SetLongitudeDMS(Double.Parse(tbDegMinSecNWDegLong.Text), Double.Parse(tbDegMinSecNWMinLong.Text), Double.Parse(tbDegMinSecNWSecLong.Text), "East");
-                    latLonPoint1.SetLatitudeDMS(Double.Parse(tbDegMinSecNWDegLat.Text), Double.Parse(tbDegMinSecNWMinLat.Text), Double.Parse(tbDegMinSecNWSecLat.Text), bearing);
+                    latLonPoint1.SetLatitudeDMS(Double.Parse(tbDegMinSecNWDegLat.Text), Double.Parse(tbDegMinSecNWMinLat.Text), Double.Parse(tbDegMinSecNWSecLat.Text), hemisphere);
 
                     latLonPoint2.SetLongitudeDMS(Double.Parse(tbDegMinSecSEDegLong.Text), Double.Parse(tbDegMinSecSEMinLong.Text), Double.Parse(tbDegMinSecSESecLong.Text), "East");
-                    latLonPoint2.SetLatitudeDMS(Double.Parse(tbDegMinSecSEDegLat.Text), Double.Parse(tbDegMinSecSEMinLat.Text), Double.Parse(tbDegMinSecSESecLat.Text), bearing);
+                    latLonPoint2.SetLatitudeDMS(Double.Parse(tbDegMinSecSEDegLat.Text), Double.Parse(tbDegMinSecSEMinLat.Text), Double.Parse(tbDegMinSecSESecLat.Text), hemisphere);
 
                     latLonPoint3.SetLongitudeDMS(Double.Parse(tbDegMinSecNWDegLong.Text), Double.Parse(tbDegMinSecNWMinLong.Text), Double.Parse(tbDegMinSecNWSecLong.Text), "East");
-                    latLonPoint3.SetLatitudeDMS(Double.Parse(tbDegMinSecSEDegLat.Text), Double.Parse(tbDegMinSecSEMinLat.Text), Double.Parse(tbDegMinSecSESecLat.Text), bearing);
+                    latLonPoint3.SetLatitudeDMS(Double.Parse(tbDegMinSecSEDegLat.Text), Double.Parse(tbDegMinSecSEMinLat.Text), Double.Parse(tbDegMinSecSESecLat.Text), hemisphere);
                 }
 
                 // Create map data then set its scale
