@@ -246,11 +246,11 @@ namespace NORSALIO
 		{
 			// Centred on point. DrawRectangle reaches one pixel past the filled area at the right
 			// and bottom.
-			Rectangle squre = new Rectangle(point.X - size.Width / 2, point.Y - size.Height / 2, size.Width, size.Height);
-			using (SolidBrush brush = new SolidBrush(color)) g.FillRectangle(brush, squre);
+			Rectangle square = new Rectangle(point.X - size.Width / 2, point.Y - size.Height / 2, size.Width, size.Height);
+			using (SolidBrush brush = new SolidBrush(color)) g.FillRectangle(brush, square);
 			if (showBorder)
 			{
-				using (Pen pen = new Pen(borderColor)) g.DrawRectangle(pen, squre);
+				using (Pen pen = new Pen(borderColor)) g.DrawRectangle(pen, square);
 			}
 		}
 		internal static void Circle(Graphics g, Rectangle rct, Color color, bool showBorder, Color borderColor)
