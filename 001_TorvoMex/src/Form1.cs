@@ -297,36 +297,36 @@ namespace TorvoMex
                 MapLibNET.zPoint pt2 = new MapLibNET.zPoint(size.Width, size.Height);
                 MapLibNET.zPoint pt3 = new MapLibNET.zPoint(0, size.Height);
 
-                MapLibNET.zPosition latLonPoint1;
-                MapLibNET.zPosition latLonPoint2;
-                MapLibNET.zPosition latLonPoint3;
+                MapLibNET.zPosition gridPoint1;
+                MapLibNET.zPosition gridPoint2;
+                MapLibNET.zPosition gridPoint3;
 
-                latLonPoint1 = new MapLibNET.zPosition();
+                gridPoint1 = new MapLibNET.zPosition();
                 // The grid code is the combo position plus one. "UTM AMG 84" at index 14 is
                 // written as grid 15, so reordering cboGrid changes every saved grid.
-                latLonPoint1.Grid = (short)(cboGrid.SelectedIndex + 1);
-                latLonPoint2 = new MapLibNET.zPosition();
-                latLonPoint2.Grid = (short)(cboGrid.SelectedIndex + 1);
-                latLonPoint3 = new MapLibNET.zPosition();
-                latLonPoint3.Grid = (short)(cboGrid.SelectedIndex + 1);
+                gridPoint1.Grid = (short)(cboGrid.SelectedIndex + 1);
+                gridPoint2 = new MapLibNET.zPosition();
+                gridPoint2.Grid = (short)(cboGrid.SelectedIndex + 1);
+                gridPoint3 = new MapLibNET.zPosition();
+                gridPoint3.Grid = (short)(cboGrid.SelectedIndex + 1);
 
-                latLonPoint1.Northing = Double.Parse(tbENNorth.Text);
-                latLonPoint1.Easting = Double.Parse(tbENWest.Text);
-                latLonPoint1.Zone = txtZone.Text;
+                gridPoint1.Northing = Double.Parse(tbENNorth.Text);
+                gridPoint1.Easting = Double.Parse(tbENWest.Text);
+                gridPoint1.Zone = txtZone.Text;
 
-                latLonPoint2.Northing = Double.Parse(tbENSouth.Text);
-                latLonPoint2.Easting = Double.Parse(tbENEast.Text);
-                latLonPoint2.Zone = txtZone.Text;
+                gridPoint2.Northing = Double.Parse(tbENSouth.Text);
+                gridPoint2.Easting = Double.Parse(tbENEast.Text);
+                gridPoint2.Zone = txtZone.Text;
 
                 // The third corner is the south northing with the west easting, matching pt3 at
                 // the bottom-left pixel.
-                latLonPoint3.Northing = Double.Parse(tbENSouth.Text);
-                latLonPoint3.Easting = Double.Parse(tbENWest.Text);
-                latLonPoint3.Zone = txtZone.Text;
+                gridPoint3.Northing = Double.Parse(tbENSouth.Text);
+                gridPoint3.Easting = Double.Parse(tbENWest.Text);
+                gridPoint3.Zone = txtZone.Text;
 
                 // Create map data then set its scale
                 md = MapLibFuncs.NewMapData(Path.ChangeExtension(txtImagePath.Text, ".bmp"), Path.GetFileNameWithoutExtension(txtImagePath.Text));
-                md.SetScale(latLonPoint1, pt1, latLonPoint2, pt2, null, null);
+                md.SetScale(gridPoint1, pt1, gridPoint2, pt2, null, null);
 
                 MapLibFuncs.Save(Path.ChangeExtension(txtImagePath.Text, ".MapLib"));
                 MapLibFuncs.Close();
