@@ -390,10 +390,10 @@ namespace NORSALIO.ColorButton
                 }
                 Rectangle imrect;
 
-                Rectangle a;
+                Rectangle sourceRect;
                 imrect = new Rectangle();
 
-                a = new Rectangle(0, 0, toUse.Width, toUse.Height);
+                sourceRect = new Rectangle(0, 0, toUse.Width, toUse.Height);
 
                 imrect = new Rectangle();
                 // The drawn size is scaled to the screen DPI; the source rectangle stays at the
@@ -447,7 +447,7 @@ namespace NORSALIO.ColorButton
                 }
                 catch (Exception)
                 {
-                    _Graphics.DrawImage(toUse, imrect, a, GraphicsUnit.Pixel);
+                    _Graphics.DrawImage(toUse, imrect, sourceRect, GraphicsUnit.Pixel);
                 }
             }
         }
