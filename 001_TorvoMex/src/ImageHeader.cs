@@ -59,12 +59,12 @@ namespace TorvoMex {
 			using BinaryReader br = new BinaryReader(fs);
 			// Matches the SOF0 marker, segment length 17 and 8-bit precision, so only baseline
 			// frames are found; height then width follow as big-endian 16-bit values.
-			byte[] soi = { 0xFF, 0xC0, 0x00, 0x11, 0x08 };
+			byte[] sof0 = { 0xFF, 0xC0, 0x00, 0x11, 0x08 };
 			byte data = 0;
 			int i = 0;
 			while(br.BaseStream.Position < br.BaseStream.Length) {
 				data = br.ReadByte();
-				if(data.Equals(soi[i])) {
+				if(data.Equals(sof0[i])) {
 					i++;
 				} else {
 					i = 0;
