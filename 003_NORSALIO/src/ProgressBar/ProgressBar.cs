@@ -286,7 +286,7 @@ namespace NORSALIO.ProgressBar
             // Pixels per unit of range, taken from the buffer width. With a width of 160, Minimum
             // 0 and Maximum 100, this is 1.6, so a Value of 25 fills 40 pixels. Minimum is kept
             // below Maximum, so the divisor is never zero.
-            double fPercent = (_OffScreenBitmap.Width / ((double)_Maximum - (double)_Minimum));
+            double pixelsPerUnit = (_OffScreenBitmap.Width / ((double)_Maximum - (double)_Minimum));
 
             // Any exception from drawing the fill is caught and ignored, so the border and the
             // copy to the screen still happen.
@@ -299,11 +299,11 @@ namespace NORSALIO.ProgressBar
                     {
                         // The direction value is passed on as its enum number, Vertical 0 and
                         // Horizontal 1.
-                        Draw.Gradient(_Graphics, new Rectangle(1, 1, (int)(fPercent * (_Value - _Minimum)), _OffScreenBitmap.Height), _GradientStartColor, _GradientEndColor, (int)GradientDirection, 0);
+                        Draw.Gradient(_Graphics, new Rectangle(1, 1, (int)(pixelsPerUnit * (_Value - _Minimum)), _OffScreenBitmap.Height), _GradientStartColor, _GradientEndColor, (int)GradientDirection, 0);
                     }
                     else
                     {
-                        using (SolidBrush brush = new SolidBrush(_BarColor)) _Graphics.FillRectangle(brush, new Rectangle(1, 1, (int)(fPercent * (_Value - _Minimum)), _OffScreenBitmap.Height));
+                        using (SolidBrush brush = new SolidBrush(_BarColor)) _Graphics.FillRectangle(brush, new Rectangle(1, 1, (int)(pixelsPerUnit * (_Value - _Minimum)), _OffScreenBitmap.Height));
                     }
                 }
                 else
@@ -315,7 +315,7 @@ namespace NORSALIO.ProgressBar
                     // Each read of Images[i] gives a new copy, so the one copy is disposed.
                     using Image image = _ImageList.Images[_ImageIndex];
                     _Graphics.DrawImage(image, r, 0, 0, image.Width, image.Height, System.Drawing.GraphicsUnit.Pixel);
-                    int width = (int)(fPercent * (_Value - _Minimum));
+                    int width = (int)(pixelsPerUnit * (_Value - _Minimum));
                     using (SolidBrush brush = new SolidBrush(BackColor)) _Graphics.FillRectangle(brush, width, 1, _OffScreenBitmap.Width - width, _OffScreenBitmap.Height);
                 }
             }
