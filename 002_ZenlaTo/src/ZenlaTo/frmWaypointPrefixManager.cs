@@ -186,7 +186,7 @@ namespace ZenlaTo
 			this.lbPrefix.Size = new System.Drawing.Size(178, 100);
 			this.lbPrefix.TabIndex = 3;
 			// 
-			// FrmWaypointPrefixManager
+			// frmWaypointPrefixManager
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
