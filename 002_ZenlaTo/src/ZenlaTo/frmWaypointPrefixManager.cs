@@ -197,7 +197,7 @@ namespace ZenlaTo
 			this.MinimizeBox = false;
 			this.Name = "frmWaypointPrefixManager";
 			this.TopMost = true;
-			this.Load += new System.EventHandler(this.TextInputDialog_Load);
+			this.Load += new System.EventHandler(this.frmWaypointPrefixManager_Load);
 			panel1.ResumeLayout(false);
 			pnlHeader.ResumeLayout(false);
 			panel2.ResumeLayout(false);
@@ -221,7 +221,7 @@ namespace ZenlaTo
             this.Close();
         }
 
-        private void TextInputDialog_Load(object sender, System.EventArgs e)
+        private void frmWaypointPrefixManager_Load(object sender, System.EventArgs e)
         {
             //Center Form
             Rectangle r = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
@@ -271,9 +271,9 @@ namespace ZenlaTo
         private void LoadPrefixList()
         {
             this.lbPrefix.Items.Clear();
-            foreach (string w in _WaypointPrefixList.Prefix)
+            foreach (string prefix in _WaypointPrefixList.Prefix)
             {
-                this.lbPrefix.Items.Add(w);
+                this.lbPrefix.Items.Add(prefix);
             }
         }
 
