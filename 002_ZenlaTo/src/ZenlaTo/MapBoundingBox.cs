@@ -91,20 +91,20 @@ namespace ZenlaTo
           p4.Grid = (Grid)this.Grid; p4.Zone = this.Zone; p4.Easting = Xmin + (Xmax - Xmin) / 2; p4.Northing = Ymin + (Ymax - Ymin) / 2;
         }
         // The 20 pixels leave a margin round the data.
-        int b2Width = map.Width - 20;
-        int b2Height = map.Height - 20;
+        int mapWidth = map.Width - 20;
+        int mapHeight = map.Height - 20;
         // For example, 1000 by 500 units on a 200 by 100 area gives ratios of 5 and 5, so both
         // sides stay the same.
-        double dWidthRatio = (Xmax - Xmin) / (double)b2Width;
-        double dHeightRatio = (Ymax - Ymin) / (double)b2Height;
+        double dWidthRatio = (Xmax - Xmin) / (double)mapWidth;
+        double dHeightRatio = (Ymax - Ymin) / (double)mapHeight;
 
         // The shorter side is shrunk so the data keeps its aspect ratio.
         // Zero extents give a NaN ratio, whose checked conversion throws into the catch below.
-        if (dWidthRatio > dHeightRatio) { b2Height = checked((int)((dHeightRatio / dWidthRatio) * (double)b2Height)); }
-        else { b2Width = checked((int)((dWidthRatio / dHeightRatio) * (double)b2Width)); }
+        if (dWidthRatio > dHeightRatio) { mapHeight = checked((int)((dHeightRatio / dWidthRatio) * (double)mapHeight)); }
+        else { mapWidth = checked((int)((dWidthRatio / dHeightRatio) * (double)mapWidth)); }
         Point pt1 = new GpsViewNET.Point(); pt1.X = 0; pt1.Y = 0;
-        Point pt2 = new GpsViewNET.Point(); pt2.X = b2Width; pt2.Y = 0;
-        Point pt3 = new GpsViewNET.Point(); pt3.X = b2Width; pt3.Y = b2Height;
+        Point pt2 = new GpsViewNET.Point(); pt2.X = mapWidth; pt2.Y = 0;
+        Point pt3 = new GpsViewNET.Point(); pt3.X = mapWidth; pt3.Y = mapHeight;
 
         map.Zoom = .8;
         // Three corners are mapped to pixels, with the top of the data at Y 0.
