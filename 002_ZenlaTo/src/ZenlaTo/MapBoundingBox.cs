@@ -26,8 +26,8 @@ namespace ZenlaTo
       Xmax = 0;
       Ymin = 0;
       Ymax = 0;
-      Datum = (int)Lib.Settings.GetInstance().DefaultDatum;
-      Grid = (int)Lib.Settings.GetInstance().DefaultGrid;
+      Datum = Lib.Settings.GetInstance().DefaultDatum;
+      Grid = Lib.Settings.GetInstance().DefaultGrid;
       Zone = Lib.Settings.GetInstance().DefaultZone.ToString();
     }
 
