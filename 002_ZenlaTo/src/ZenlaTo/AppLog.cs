@@ -13,7 +13,7 @@ namespace ZenlaTo
 		public static string FilePath = "\\My Documents\\ZenlaTo\\Log.txt";
 
 		// mutex/monitor - protects TextWriter Write & Flush 
-		private static object o = new Object(); 
+		private static object _WriteLock = new Object(); 
 
 		public static void WriteLine(string line)
 		{
@@ -23,7 +23,7 @@ namespace ZenlaTo
 			{
 				// Opens, writes and closes on every call, so the file is never held open between
 				// lines.
-				lock (o) // mutex/monitor - protects TextWriter Write & Flush 
+				lock (_WriteLock) // mutex/monitor - protects TextWriter Write & Flush 
 				{
 					using StreamWriter w = new StreamWriter(FilePath, true); // .Net default is UTF8
 					w.WriteLine(line);    
