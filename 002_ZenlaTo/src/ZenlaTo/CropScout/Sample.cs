@@ -177,9 +177,9 @@ namespace ZenlaTo.CropScout
                 BusinessUnit = node.SelectSingleNode("BusinessUnit").InnerText;
                 SampleID = node.SelectSingleNode("SampleID").InnerText;
                 LoadLayer = node.SelectSingleNode("LoadLayer").InnerText;
-                XmlNode o = node.SelectSingleNode("Coord");
-                Coord.Lat = Double.Parse(o.SelectSingleNode("Lat").InnerText);
-                Coord.Long = Double.Parse(o.SelectSingleNode("Long").InnerText);
+                XmlNode coordNode = node.SelectSingleNode("Coord");
+                Coord.Lat = Double.Parse(coordNode.SelectSingleNode("Lat").InnerText);
+                Coord.Long = Double.Parse(coordNode.SelectSingleNode("Long").InnerText);
 
 
                 return true;
