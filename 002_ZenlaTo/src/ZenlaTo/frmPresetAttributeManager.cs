@@ -323,12 +323,12 @@ namespace ZenlaTo
         }
         private void btnValueAdd_Click(object sender, EventArgs e)
         {
-            frmTextInputDialog dig = new frmTextInputDialog();
-            dig.Title = "New Attribute Value:";
-            dig.Name = "";
+            frmTextInputDialog dlg = new frmTextInputDialog();
+            dlg.Title = "New Attribute Value:";
+            dlg.Name = "";
             // An empty or blank value is ignored, and duplicates are not checked.
-            if (dig.ShowDialog() == DialogResult.Cancel || dig.Name.Trim().Length == 0) return;
-            this.lbAttributeValues.Items.Add(dig.Name);
+            if (dlg.ShowDialog() == DialogResult.Cancel || dlg.Name.Trim().Length == 0) return;
+            this.lbAttributeValues.Items.Add(dlg.Name);
         }
         private void btnAttributeRemove_Click(object sender, EventArgs e)
         {
@@ -373,10 +373,10 @@ namespace ZenlaTo
         }
         private void btnAttributeAdd_Click(object sender, EventArgs e)
         {
-            frmTextInputDialog dig = new frmTextInputDialog();
-            dig.Title = "New Preset Attribute Name:";
-            dig.Name = "";
-            if (dig.ShowDialog() == DialogResult.Cancel || dig.Name.Trim() == "") return;
+            frmTextInputDialog dlg = new frmTextInputDialog();
+            dlg.Title = "New Preset Attribute Name:";
+            dlg.Name = "";
+            if (dlg.ShowDialog() == DialogResult.Cancel || dlg.Name.Trim() == "") return;
             // The visible values must be written back to the current attribute before the list is
             // rebuilt, or edits made to it would be lost.
             SaveAttributeValues();
@@ -384,7 +384,7 @@ namespace ZenlaTo
             {
                 // The duplicate check compares the raw entered name, so names differing only in
                 // case or surrounding spaces are accepted.
-                if (dig.Name == _Attributes[i].Name)
+                if (dlg.Name == _Attributes[i].Name)
                 {
                     MessageBox.Show("Attribute already exists.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     return;
@@ -393,14 +393,14 @@ namespace ZenlaTo
             this.lbAttributeValues.SuspendLayout();
             this.lbAttributes.SuspendLayout();
             // New attributes default to type 'C', length 50, precision 0.
-            _Attributes.Add(new PresetAttribute(dig.Name, 'C', 50, 0));
+            _Attributes.Add(new PresetAttribute(dlg.Name, 'C', 50, 0));
             this.lbAttributes.Items.Clear();
             this.lbAttributeValues.Items.Clear();
             for (int i = 0; i < _Attributes.Count; i++)
                 this.lbAttributes.Items.Add(_Attributes[i].Name);
             for (int i = 0; i < this.lbAttributes.Items.Count; i++)
             {
-                if (this.lbAttributes.Items[i].ToString().Equals(dig.Name))
+                if (this.lbAttributes.Items[i].ToString().Equals(dlg.Name))
                 {
                     // The index is set before the selection, so the SelectedIndexChanged that
                     // follows saves the empty value list into the new attribute.
