@@ -203,7 +203,7 @@ namespace ZenlaTo
             lbLayers.SuspendLayout();
             lbViews.SuspendLayout();
 
-            _Views.Add(new ZenlaTo.Lib.View((frmTextInput.Name)));
+            _Views.Add(new ZenlaTo.Lib.View(frmTextInput.Name));
 
             lbViews.Items.Clear();
             lbLayers.Items.Clear();
