@@ -535,11 +535,11 @@ namespace ZenlaTo
 
             // The selected file list is reversed in place before loading. LoadMapFiles therefore
             // receives the files in the opposite of their selection order.
-            ArrayList a = frmLayerSelect.expLayers.FileNames;
-            a.Reverse();
+            ArrayList fileNames = frmLayerSelect.expLayers.FileNames;
+            fileNames.Reverse();
 
             // Load the set of maps . . .
-            LoadMapFiles(a);
+            LoadMapFiles(fileNames);
 
             // Reset Measure Tool if in use
             if (_CurrentFunction == frmMain.Function.Measure)
