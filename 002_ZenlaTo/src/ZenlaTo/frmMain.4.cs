@@ -134,7 +134,7 @@ namespace ZenlaTo
                                 AppLog.WriteLine("Get object properties");
 
                                 AppLog.WriteLine("Extract selected object");
-                                Shape laShape;
+                                Shape objShape;
 
                                 #region Extract object
                                 // A failed cast to MapShape marks an object that has no shape,
@@ -142,8 +142,8 @@ namespace ZenlaTo
                                 // handler returns instead of showing properties.
                                 try
                                 {
-                                    MapShape mlMapShape = (MapShape)objDrawObject;
-                                    laShape = mlMapShape.Shape;
+                                    MapShape objMapShape = (MapShape)objDrawObject;
+                                    objShape = objMapShape.Shape;
                                 }
                                 catch (System.Exception)
                                 {
@@ -154,7 +154,7 @@ namespace ZenlaTo
                                 #endregion
 
                                 // Show properties
-                                ShowPropertiesDialog(laShape);
+                                ShowPropertiesDialog(objShape);
                             }
                             break;
 
