@@ -22,7 +22,7 @@ namespace ZenlaTo
                 // A press on a label in Crop Scout mode hands that label to the external scouting
                 // program. Every other press falls through to the function switch below, including
                 // presses on labels in other modes.
-                if (_CurrentMappingMode == frmMain.MappingMode.CropScout && objDrawObject != null && objDrawObject.ObjectType == ObjectType.otLabel)
+                if (_CurrentMappingMode == MappingMode.CropScout && objDrawObject != null && objDrawObject.ObjectType == ObjectType.otLabel)
                 {
                     if (_IsDemo == true)
                     {
@@ -89,7 +89,7 @@ namespace ZenlaTo
                     // All other modes
                     switch (_CurrentFunction)
                     {
-                        case frmMain.Function.ObjectDelete:
+                        case Function.ObjectDelete:
                             if (objDrawObject != null)
                             {
                                 // Make sure selected object is on active layer
@@ -127,7 +127,7 @@ namespace ZenlaTo
                             }
                             break;
 
-                        case frmMain.Function.ObjectProperties:
+                        case Function.ObjectProperties:
                             if (objDrawObject != null)
                             {
                                 AppLog.WriteLine("----------------------");
@@ -158,34 +158,34 @@ namespace ZenlaTo
                             }
                             break;
 
-                        case frmMain.Function.ZoomIn:
+                        case Function.ZoomIn:
                             AppLog.WriteLine("----------------------");
                             CenterMap(Button, Shift, objPosition, objPoint);
                             ZoomIn();
                             break;
 
-                        case frmMain.Function.ZoomOut:
+                        case Function.ZoomOut:
                             AppLog.WriteLine("----------------------");
                             CenterMap(Button, Shift, objPosition, objPoint);
                             ZoomOut();
                             break;
 
-                        case frmMain.Function.Center:
+                        case Function.Center:
                             AppLog.WriteLine("----------------------");
                             CenterMap(Button, Shift, objPosition, objPoint);
                             break;
 
-                        case frmMain.Function.Position:
+                        case Function.Position:
                             // A press on a map object arrives here instead of through OnMouseDown.
                             if (objDrawObject != null) DisplayPosition(objPosition);
                             break;
 
-                        case frmMain.Function.Measure:
+                        case Function.Measure:
                             AppLog.WriteLine("----------------------");
                             MeasureDistance(Button, Shift, objPosition, objPoint);
                             break;
 
-                        case frmMain.Function.ObjectCreate:
+                        case Function.ObjectCreate:
                             // New nodes are added only when at least one layer is loaded.
                             if (CurrentMap.Layers.Count > 0)
                             {
@@ -210,7 +210,7 @@ namespace ZenlaTo
         {
             // The position readout follows the pointer only while the Position function is
             // selected.
-            if (_CurrentFunction == frmMain.Function.Position)
+            if (_CurrentFunction == Function.Position)
             {
                 DisplayPosition(objPosition);
             }
@@ -293,12 +293,12 @@ namespace ZenlaTo
 
             SetActiveLayer((MenuItem)sender);
 
-            if (_CurrentFunction == frmMain.Function.Measure)
+            if (_CurrentFunction == Function.Measure)
             {
                 MeasureAreaReset();
             }
 
-            if (_CurrentMappingMode == frmMain.MappingMode.CropScout)
+            if (_CurrentMappingMode == MappingMode.CropScout)
             {
                 // The add-record button is enabled only while the newly chosen layer is a
                 // crop-scout layer.
@@ -431,7 +431,7 @@ namespace ZenlaTo
                 switch (((MenuItem)sender).Text)
                 {
                     case "Live Mapping":
-                        _CurrentMappingMode = frmMain.MappingMode.Live;
+                        _CurrentMappingMode = MappingMode.Live;
                         pnlLiveMap.Visible = true;
                         _TopOffset = pnlLiveMap.Height;
                         // If live mapping is already running, the handler returns at once. This
@@ -440,7 +440,7 @@ namespace ZenlaTo
                         {
                             lblAddPointMode.Text = "(" + _Settings.LiveAddPointMode + ")";
                             SetSelectedButton(btnLiveMapStop);
-                            _CurrentFunction = frmMain.Function.Center;
+                            _CurrentFunction = Function.Center;
                             CreateNewShape();
                         }
                         else
@@ -449,11 +449,11 @@ namespace ZenlaTo
                         }
                         break;
                     case "Draw":
-                        _CurrentMappingMode = frmMain.MappingMode.Draw;
+                        _CurrentMappingMode = MappingMode.Draw;
                         pnlDraw.Visible = true;
                         _TopOffset = pnlDraw.Height;
                         SetSelectedButton(btnDrawCenter);
-                        _CurrentFunction = frmMain.Function.Center;
+                        _CurrentFunction = Function.Center;
                         CreateNewShape();
                         break;
                     case "Compass":
@@ -467,16 +467,16 @@ namespace ZenlaTo
                     case "GoTo":
                         SetSelectedButton(btnDrawCenter);
                         _TopOffset = pnlGoTo.Height;
-                        _CurrentFunction = frmMain.Function.Center;
-                        _CurrentMappingMode = frmMain.MappingMode.GoTo;
+                        _CurrentFunction = Function.Center;
+                        _CurrentMappingMode = MappingMode.GoTo;
                         pnlGoTo.Visible = true;
                         FillPOICombo();
                         break;
                     case "Crop Scout":
                         SetSelectedButton(btnDrawCenter);
                         pnlCropScout.Visible = true;
-                        _CurrentMappingMode = frmMain.MappingMode.CropScout;
-                        _CurrentFunction = frmMain.Function.Center;
+                        _CurrentMappingMode = MappingMode.CropScout;
+                        _CurrentFunction = Function.Center;
                         break;
                     default:
                         break;
@@ -506,7 +506,7 @@ namespace ZenlaTo
             // Show Selected Directory
             using frmSelectLayers frmLayerSelect = new frmSelectLayers();
 
-            if (_CurrentMappingMode == frmMain.MappingMode.CropScout)
+            if (_CurrentMappingMode == MappingMode.CropScout)
             {
                 frmLayerSelect.Title = "Crop Scout Layers";
                 frmLayerSelect.expLayers.DefaultPath = @"\My Documents\ZenlaTo\CropScout\";
@@ -542,7 +542,7 @@ namespace ZenlaTo
             LoadMapFiles(fileNames);
 
             // Reset Measure Tool if in use
-            if (_CurrentFunction == frmMain.Function.Measure)
+            if (_CurrentFunction == Function.Measure)
             {
                 MeasureAreaReset();
             }
@@ -648,12 +648,12 @@ namespace ZenlaTo
             SetActiveLayer(oNewMenuItem);
 
             // Reset Measure Tool if in use
-            if (_CurrentFunction == frmMain.Function.Measure)
+            if (_CurrentFunction == Function.Measure)
             {
                 MeasureAreaReset();
             }
 
-            if (_CurrentMappingMode == frmMain.MappingMode.GoTo)
+            if (_CurrentMappingMode == MappingMode.GoTo)
             {
                 FillPOICombo();
             }
