@@ -56,7 +56,7 @@ namespace ZenlaTo
             AppLog.WriteLine("Add MapLib: " + _FormSelectLayers.expLayers.FileNames[0].ToString() + " reference");
             // The reference is added before the menu item and the merge, so the loaded-file list
             // already holds the layer when SetActiveLayer and SetMapData run.
-            _LoadedMapFileInfos.Add(new MapFileInfo(_FormSelectLayers.expLayers.FileNames[0].ToString(), default(ShapeFileType)));
+            _LoadedMapFileInfos.Add(new MapFileInfo(_FormSelectLayers.expLayers.FileNames[0].ToString(), ShapeFileType.sfNull));
 
             AppLog.WriteLine("Add the menu item: " + Path.GetFileNameWithoutExtension(_FormSelectLayers.expLayers.FileNames[0].ToString()));
             MenuItem _NewMenu = new MenuItem();
