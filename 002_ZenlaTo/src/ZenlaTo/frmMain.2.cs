@@ -164,8 +164,8 @@ namespace ZenlaTo
 
                 // Counts only shapes that have nodes. It is both the attribute-table row index and
                 // the number of shapes loaded.
-                int lylabeltextshapeindex;
-                lylabeltextshapeindex = 0;
+                int shapeIndex;
+                shapeIndex = 0;
 
                 while ((_Shape = shapeFile.Read()) != null)
                 {
@@ -186,13 +186,13 @@ namespace ZenlaTo
                                 {
                                     // A point with an empty or blank label gets the ellipse marker
                                     // instead, so it stays visible.
-                                    if (((mapFileInfo.AttributeTable.Rows[lylabeltextshapeindex])[mapFileInfo.LabelField].ToString().Trim()).Length > 0)
+                                    if (((mapFileInfo.AttributeTable.Rows[shapeIndex])[mapFileInfo.LabelField].ToString().Trim()).Length > 0)
                                     {
                                         var label = CurrentMap.NewLabel();
                                         rowObjectID = label.ID;
                                         label.Position = _Shape.Position;
                                         label.TextFont.Size = _Settings.TextFontSize;
-                                        label.Text = (mapFileInfo.AttributeTable.Rows[lylabeltextshapeindex])[mapFileInfo.LabelField].ToString().Trim(); 
+                                        label.Text = (mapFileInfo.AttributeTable.Rows[shapeIndex])[mapFileInfo.LabelField].ToString().Trim(); 
                                     }
                                     else
                                     {
@@ -243,11 +243,11 @@ namespace ZenlaTo
                         // Records which map shape (or, on a label layer, which label) belongs to
                         // attribute row N, so a selection on the map can be traced back to its DBF
                         // row and Delete removes that row.
-                        mapFileInfo.InsertMapeShapeIDToAttributeTable(rowObjectID, lylabeltextshapeindex);
+                        mapFileInfo.InsertMapeShapeIDToAttributeTable(rowObjectID, shapeIndex);
 
-                        AppLog.WriteLine("Loaded Shape: " + shapeFile.ShapeFileType + "; ShapeID: " + _Shape.ShapeID + "; MapShapeID: " + _MapShape.ID + "; Item: " + lylabeltextshapeindex);
+                        AppLog.WriteLine("Loaded Shape: " + shapeFile.ShapeFileType + "; ShapeID: " + _Shape.ShapeID + "; MapShapeID: " + _MapShape.ID + "; Item: " + shapeIndex);
 
-                        lylabeltextshapeindex++;
+                        shapeIndex++;
 
                     }
 
@@ -256,7 +256,7 @@ namespace ZenlaTo
 
 
                 // The file's bounding box is merged only when a shape was loaded.
-                if (lylabeltextshapeindex > 0)
+                if (shapeIndex > 0)
                 {
                     _MapBoundingBox.KeepExtremes(west, east, south, north);
 
