@@ -20,7 +20,7 @@ namespace ZenlaTo
         /// </summary>
         private bool LoadSHPFile(string fileName)
         {
-            double north, south, east, west, altitudemax, altitudemin, altitudeouter;
+            double north, south, east, west, altitudemax, altitudemin, measureBound;
             bool HasLatLongBoundingBox;
             ShapeFile shapeFile = null;
 
@@ -28,11 +28,11 @@ namespace ZenlaTo
             {
                 shapeFile = new ShapeFile();
                 shapeFile.Open(fileName, GpsShapeNET.FileMode.Read);
-                altitudeouter = 0.0;
-                // Both trailing out parameters are written into altitudeouter, so only the value
+                measureBound = 0.0;
+                // Both trailing out parameters are written into measureBound, so only the value
                 // from the last one remains; it is not read later in this method.
                 shapeFile.GetBoundingBox(out west, out east, out south, out north,
-                    out altitudemin, out altitudemax, out altitudeouter, out altitudeouter);
+                    out altitudemin, out altitudemax, out measureBound, out measureBound);
 
                 HasLatLongBoundingBox = false;
 
