@@ -677,10 +677,10 @@ namespace ZenlaTo
         {
             // Each setting step adds 0.2 to the zoom. For example, ZoomSteps = 3 changes the zoom
             // by 0.6 per press.
-            double _ZoomStep = _Settings.ZoomSteps * 0.2;
+            double zoomStep = _Settings.ZoomSteps * 0.2;
             try
             {
-                CurrentMap.Zoom += (double)_ZoomStep;
+                CurrentMap.Zoom += zoomStep;
                 AppLog.WriteLine("Zoom In to level: " + CurrentMap.Zoom);
                 CurrentMap.Update();
                 SetScaleBar();
@@ -693,18 +693,18 @@ namespace ZenlaTo
         }
         private void ZoomOut()
         {
-            double _ZoomStep = _Settings.ZoomSteps * 0.2;
+            double zoomStep = _Settings.ZoomSteps * 0.2;
             try
             {
                 // Zoom never goes below 0.1. From 0.5 with a step of 0.6 the zoom is clamped to
                 // 0.1 instead of becoming −0.1.
-                if (CurrentMap.Zoom - _ZoomStep >= 0.1)
+                if (CurrentMap.Zoom - zoomStep >= 0.1)
                 {
-                    CurrentMap.Zoom -= (double)_ZoomStep;
+                    CurrentMap.Zoom -= zoomStep;
                 }
                 else
                 {
-                    CurrentMap.Zoom = (double)0.1;
+                    CurrentMap.Zoom = 0.1;
                 }
 
                 AppLog.WriteLine("Zoom Out to level: " + CurrentMap.Zoom);
