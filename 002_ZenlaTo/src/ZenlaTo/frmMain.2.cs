@@ -496,15 +496,15 @@ namespace ZenlaTo
                                 // Each inner ring becomes a separate map shape with the same fill,
                                 // not a hole cut from the outer polygon. A filled style therefore
                                 // paints over the inner area as well.
-                                foreach (geInnerBoundaryIs innerPolygon in polygon.InnerBoundaries)
+                                foreach (geInnerBoundaryIs innerBoundary in polygon.InnerBoundaries)
                                 {
                                     _Shape = null;
                                     _Shape = new Shape();
                                     _Shape.DatumGridTemplate = positionGridDatum;
                                     _MapShape = CurrentMap.NewMapShape(_Shape);
 
-                                    AppLog.WriteLine("Load Polygon Inner Boundary; nodes: " + innerPolygon.LinearRing.Coordinates.Count);
-                                    foreach (geCoordinates coordinates in innerPolygon.LinearRing.Coordinates)
+                                    AppLog.WriteLine("Load Polygon Inner Boundary; nodes: " + innerBoundary.LinearRing.Coordinates.Count);
+                                    foreach (geCoordinates coordinates in innerBoundary.LinearRing.Coordinates)
                                     {
                                         _Shape.NewNode();
                                         _Shape.SetNode(coordinates.Longitude.Value, coordinates.Latitude.Value,
