@@ -766,10 +766,10 @@ namespace ZenlaTo
             AppLog.WriteLine("Get Area");
             GpsShapeNET.Shape polygon;
 
-            Position gridtype = new Position();
-            gridtype.Grid = Grid.Mercator_Spherical_Meters;
+            Position mercatorTemplate = new Position();
+            mercatorTemplate.Grid = Grid.Mercator_Spherical_Meters;
             polygon = new Shape();
-            polygon.DatumGridTemplate = gridtype;
+            polygon.DatumGridTemplate = mercatorTemplate;
             polygon.NewPart();
 
             for (int i = 0; i < shape.NodeCount; i++)
