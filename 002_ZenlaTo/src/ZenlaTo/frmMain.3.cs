@@ -286,7 +286,7 @@ namespace ZenlaTo
 		private bool SaveLayerToSHP(string layerName)
 		{
 			GpsViewNET.Layers lyrs = CurrentMap.Layers;
-			GpsShapeNET.ShapeFile hsp = new GpsShapeNET.ShapeFile();
+			GpsShapeNET.ShapeFile shapeFile = new GpsShapeNET.ShapeFile();
 			GpsShapeNET.Shape shp = new GpsShapeNET.Shape(); 
 			GpsViewNET.MapShape mapshp;
 			GpsViewNET.IDrawObject dobj;
@@ -326,12 +326,12 @@ namespace ZenlaTo
 			//Continue, save layer
 			AppLog.WriteLine("-----------------------");
 			AppLog.WriteLine("Saving layer: " + layerName);
-			hsp = new GpsShapeNET.ShapeFile();
+			shapeFile = new GpsShapeNET.ShapeFile();
 
 			//Save temp files in same folder, use the "save" file name
-            hsp.Open(stempPath, GpsShapeNET.FileMode.Create);
+            shapeFile.Open(stempPath, GpsShapeNET.FileMode.Create);
 			AppLog.WriteLine("Set shape file type: " + mfi.MapFileType.ToString());
-			hsp.ShapeFileType = mfi.MapFileType;
+			shapeFile.ShapeFileType = mfi.MapFileType;
 			// Saving switches the active layer so that objects can be tested against it. The
 			// user's layer is remembered here and put back on both the success path and the error
 			// path.
@@ -385,7 +385,7 @@ namespace ZenlaTo
 								// written. Skipped objects and objects with no nodes leave no
 								// gaps, so a layer of three shapes gets IDs 1, 2 and 3.
 								shp.ShapeID = shapeID++;
-								hsp.Write(shp);			
+								shapeFile.Write(shp);			
 							}
 						}
 						catch (Exception objEx)
@@ -406,7 +406,7 @@ namespace ZenlaTo
                     AppLog.WriteLine("Write Successful");
                     AppLog.WriteLine("Overwrite existing shape file: " + fpath);
                     // The temp file has to be closed before it can be moved over the saved file.
-                    hsp.Close();//close so we can move it
+                    shapeFile.Close();//close so we can move it
                     DeleteShapeFile(fpath);//Backup any 
                     MoveShapeFile(stempPath, fpath);//Move and overwrite
                     AppLog.WriteLine("Layer: " + layerName + "... saved");
@@ -416,7 +416,7 @@ namespace ZenlaTo
 			}
 			catch (Exception ex)
 			{
-				hsp.Close();
+				shapeFile.Close();
 				AppLog.WriteLine("Error writing layer: " + layerName);
 				AppLog.WriteLine(ex.Message);
 				SetActiveLayerByName(activeLayerName);
