@@ -257,15 +257,15 @@ namespace ZenlaTo
 			//NOTE: 1st object on a map is for some reason an empty object, 
 			//need to skip it.  So we start at index 1
 			int lblCount = 0;
-			int iTem = 1; //Starting index, 1st object is null
+			int objectIndex = 1; //Starting index, 1st object is null
 			// This scan follows the same rule as the save loop: it starts at index 1 and stops at
 			// the first null object.
-			while ((dobj=this.CurrentMap.GetByIndex(iTem))!= null) 
+			while ((dobj=this.CurrentMap.GetByIndex(objectIndex))!= null) 
 			{
 				//Is label on selected layer
 				//If so then: count it
 				if (lyr.IsObjectOnLayer(dobj) && dobj.ObjectType == GpsViewNET.ObjectType.Label) { lblCount = lblCount + 1; }
-				iTem = iTem + 1;
+				objectIndex = objectIndex + 1;
 			}
 			AppLog.WriteLine(lblCount.ToString() + " existing labels found");
 			return lblCount;
@@ -341,13 +341,13 @@ namespace ZenlaTo
 			//NOTE: 1st object on a map is for some reason an empty object, 
 			//need to skip it.  So we start at index 1
 			int shapeID = 1;
-			int nodeIndex = 1; //Starting index, xml object starts at 1 index
+			int objectIndex = 1; //Starting index, xml object starts at 1 index
 			try 
 			{
 				// Map objects are read by index until GetByIndex returns null, starting at 1
 				// because index 0 is skipped. A null at any index ends the scan, so every object
 				// after it is left out.
-				while ((dobj=CurrentMap.GetByIndex(nodeIndex))!= null) 
+				while ((dobj=CurrentMap.GetByIndex(objectIndex))!= null) 
 				{
 					//Is shap on selected layer
 					//If so then: save it
@@ -393,7 +393,7 @@ namespace ZenlaTo
 							AppLog.WriteLine("Error writing object: " + objEx.Message);
 						}
 					}
-					nodeIndex = nodeIndex + 1;
+					objectIndex = objectIndex + 1;
 				}
 				// The .dbf is written before the .shp is moved. If it throws, the outer catch
 				// returns false and the existing shapefile stays in place.
@@ -506,12 +506,12 @@ namespace ZenlaTo
 			//and instantiate a polyStyle as a placemark
 			AppLog.WriteLine("Saving layer: " + layerName);
 			lyr = SetActiveLayerByName(layerName);
-			int nodeIndex = 1; //Starting index, xml object starts at 1 index
+			int objectIndex = 1; //Starting index, xml object starts at 1 index
 			Google.KML.geFolder fol = new Google.KML.geFolder();
 			fol.Name = layerName;
 			try 
 			{
-				while ((dobj=CurrentMap.GetByIndex(nodeIndex))!= null) 
+				while ((dobj=CurrentMap.GetByIndex(objectIndex))!= null) 
 				{
 				  if (lyr.IsObjectOnLayer(dobj)) 
 				  {
@@ -591,7 +591,7 @@ namespace ZenlaTo
 							break;
 					}
 				  }
-				  nodeIndex = nodeIndex + 1;
+				  objectIndex = objectIndex + 1;
 				}
 				doc.Features.Add(fol);//add the folder with everything
 
@@ -823,8 +823,8 @@ namespace ZenlaTo
 			//Start at index 1 because first index = null object
 			//Go through the shapes and find the last native MapShape
 			GpsViewNET.MapShape mapShape;
-			int nodeIndex = 1; //Starting index, xml object starts at 1 index
-			while ((dobj=CurrentMap.GetByIndex(nodeIndex))!= null) 
+			int objectIndex = 1; //Starting index, xml object starts at 1 index
+			while ((dobj=CurrentMap.GetByIndex(objectIndex))!= null) 
 			{
 				if (layer.IsObjectOnLayer(dobj)) 
 				{
@@ -835,7 +835,7 @@ namespace ZenlaTo
 					// The last shape that has nodes wins. Empty shapes after it are ignored.
 					if(shpFlow.NodeCount > 0) { shpSelected = shpFlow; }
 				}
-				nodeIndex = nodeIndex + 1;
+				objectIndex = objectIndex + 1;
 			}
 			return shpSelected;
 		}
