@@ -465,44 +465,44 @@ namespace ZenlaTo
 				return true;
 			}
 			//Continue, save layer
-			Google.KML.geStyle gest = new Google.KML.geStyle("polyStyle"); //polystyle
+			Google.KML.geStyle polyStyle = new Google.KML.geStyle("polyStyle"); //polystyle
 			
 			//And another styleinthis case a line
-			Google.KML.geStyle gest2 = new Google.KML.geStyle("lineStyle"); //polystyle
+			Google.KML.geStyle lineStyle = new Google.KML.geStyle("lineStyle"); //polystyle
 
 			//and a label style
-			Google.KML.geStyle gest3 = new Google.KML.geStyle("labelStyle"); //polystyle
+			Google.KML.geStyle labelStyle = new Google.KML.geStyle("labelStyle"); //polystyle
 
 			//have a poly style defines the border colour and fill colour
-			gest.PolyStyle = new Google.KML.gePolyStyle();
+			polyStyle.PolyStyle = new Google.KML.gePolyStyle();
 			// The ARGB value 0x80008000 gives alpha 128, so the polygon fill is green at about
 			// half opacity.
-			gest.PolyStyle.Color.SysColor = Color.FromArgb(Convert.ToInt32("80008000", 16)); //Full transparent Green
-			gest.PolyStyle.Fill = true;
-			gest.PolyStyle.Outline = true;
+			polyStyle.PolyStyle.Color.SysColor = Color.FromArgb(Convert.ToInt32("80008000", 16)); //Full transparent Green
+			polyStyle.PolyStyle.Fill = true;
+			polyStyle.PolyStyle.Outline = true;
 
 			//add a style for the line too
-			gest.LineStyle = new Google.KML.geLineStyle();
+			polyStyle.LineStyle = new Google.KML.geLineStyle();
 			// Color.FromArgb reads this as alpha FF, red 80, green 00, blue 00.
-			gest.LineStyle.Color.SysColor = Color.FromArgb(Convert.ToInt32("FF800000", 16)); //Opaque Blue
-			gest.LineStyle.Width = 1;
+			polyStyle.LineStyle.Color.SysColor = Color.FromArgb(Convert.ToInt32("FF800000", 16)); //Opaque Blue
+			polyStyle.LineStyle.Width = 1;
 
 			//add a style for the line too
-			gest2.LineStyle = new Google.KML.geLineStyle();
-			gest2.LineStyle.Color.SysColor = Color.FromArgb(Convert.ToInt32("FF800000", 16)); //Opaque Blue
-			gest2.LineStyle.Width = 1;
+			lineStyle.LineStyle = new Google.KML.geLineStyle();
+			lineStyle.LineStyle.Color.SysColor = Color.FromArgb(Convert.ToInt32("FF800000", 16)); //Opaque Blue
+			lineStyle.LineStyle.Width = 1;
 
 
 			//Template accepts LabelStyle, IconStyle
-			gest3.LabelStyle = new Google.KML.geLabelStyle();
-			gest3.LabelStyle.Color.SysColor = Color.White;
-			gest3.IconStyle = new Google.KML.geIconStyle();
-			gest3.IconStyle.Color.SysColor = Color.Transparent;
+			labelStyle.LabelStyle = new Google.KML.geLabelStyle();
+			labelStyle.LabelStyle.Color.SysColor = Color.White;
+			labelStyle.IconStyle = new Google.KML.geIconStyle();
+			labelStyle.IconStyle.Color.SysColor = Color.Transparent;
 
 			//add thestyle to the document so that it can be referenced in the Placemarks
-			doc.StyleSelectors.Add(gest);
-			doc.StyleSelectors.Add(gest2);
-			doc.StyleSelectors.Add(gest3);
+			doc.StyleSelectors.Add(polyStyle);
+			doc.StyleSelectors.Add(lineStyle);
+			doc.StyleSelectors.Add(labelStyle);
 			//and instantiate a polyStyle as a placemark
 			AppLog.WriteLine("Saving layer: " + layerName);
 			lyr = SetActiveLayerByName(layerName);
