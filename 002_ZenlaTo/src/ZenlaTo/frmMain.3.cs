@@ -438,9 +438,9 @@ namespace ZenlaTo
                 DataTable dt = mfi.GetCleanAttributeTableCopy();
 
                 AppLog.WriteLine("Writing " + dt.Columns.Count.ToString() + " attributes");
-                Geotools.IO.DbaseFileWriter dbm = new Geotools.IO.DbaseFileWriter(mfi.ShapeFileDBFTempPath);
+                Geotools.IO.DbaseFileWriter dbfWriter = new Geotools.IO.DbaseFileWriter(mfi.ShapeFileDBFTempPath);
                 //NOTE: The att table is written to an entirely new .dbf file which is moved over top of the old one once complete
-                dbm.WriteDBFFileFromDataTable(dt);
+                dbfWriter.WriteDBFFileFromDataTable(dt);
             }
             else 
             {
