@@ -647,15 +647,15 @@ namespace ZenlaTo
                 }                    
                 else
                 {
-                    GpsViewNET.MapShape grs = (GpsViewNET.MapShape)drawObject;
-                    GpsShapeNET.Shape grp = new GpsShapeNET.Shape();
-                    grp = grs.Shape;
-                    for (int i = 0; i < grp.NodeCount; i++)
+                    GpsViewNET.MapShape mapShape = (GpsViewNET.MapShape)drawObject;
+                    GpsShapeNET.Shape shape = new GpsShapeNET.Shape();
+                    shape = mapShape.Shape;
+                    for (int i = 0; i < shape.NodeCount; i++)
                     {
                         // Position reads the node at NodeIndex, so the index has to be set before
                         // each read.
-                        grp.NodeIndex = i;//Set the selected node to the correct index
-                        coordList.Add(new Google.KML.geCoordinates(new Google.KML.geAngle90(grp.Position.Latitude), new Google.KML.geAngle180(grp.Position.Longitude)));
+                        shape.NodeIndex = i;//Set the selected node to the correct index
+                        coordList.Add(new Google.KML.geCoordinates(new Google.KML.geAngle90(shape.Position.Latitude), new Google.KML.geAngle180(shape.Position.Longitude)));
                     }
                 }
 			}
