@@ -648,8 +648,7 @@ namespace ZenlaTo
                 else
                 {
                     GpsViewNET.MapShape mapShape = (GpsViewNET.MapShape)drawObject;
-                    GpsShapeNET.Shape shape = new GpsShapeNET.Shape();
-                    shape = mapShape.Shape;
+                    GpsShapeNET.Shape shape = mapShape.Shape;
                     for (int i = 0; i < shape.NodeCount; i++)
                     {
                         // Position reads the node at NodeIndex, so the index has to be set before
