@@ -814,7 +814,7 @@ namespace ZenlaTo
 			GpsViewNET.IDrawObject dobj;
 
 			//Shjape to store the previous shape
-			GpsShapeNET.Shape shpFlow = null;
+			GpsShapeNET.Shape shape = null;
 
 			//Shape to store the selected output shape
 			GpsShapeNET.Shape shpSelected = null;
@@ -830,9 +830,9 @@ namespace ZenlaTo
 					// Every object on the layer is cast to MapShape, so a label on the layer
 					// throws here to the caller.
 					mapShape = (GpsViewNET.MapShape) dobj;
-					shpFlow = mapShape.Shape;
+					shape = mapShape.Shape;
 					// The last shape that has nodes wins. Empty shapes after it are ignored.
-					if(shpFlow.NodeCount > 0) { shpSelected = shpFlow; }
+					if(shape.NodeCount > 0) { shpSelected = shape; }
 				}
 				objectIndex = objectIndex + 1;
 			}
