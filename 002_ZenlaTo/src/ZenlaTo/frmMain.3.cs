@@ -856,7 +856,7 @@ namespace ZenlaTo
 			if (aForm.ShowDialog() == DialogResult.Cancel) { return; }
 			AppLog.WriteLine("Save attributes to memory");
 			mfi.AttributeTable = aForm.AttributesTable; //Reset attributes with copy
-			((System.ComponentModel.Component)aForm).Dispose();
+			aForm.Dispose();
 		}
 
 		private void UnsetMeasureMode()
