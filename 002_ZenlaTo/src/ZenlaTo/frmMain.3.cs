@@ -896,9 +896,9 @@ namespace ZenlaTo
 
 		private void CurrentMap_OnMouseDown(System.Windows.Forms.MouseButtons Button, short Shift, GpsToolsNET.Position objPosition, GpsViewNET.Point objPoint)
 		{
-			// Manual add-point applies only in the default mapping mode while live mapping is on.
+			// Manual add-point applies only in Live mapping mode while live mapping is on.
 			// The flag is set here and used elsewhere.
-			if (_CurrentMappingMode == default(MappingMode))
+			if (_CurrentMappingMode == MappingMode.Live)
 			{
 				if (_Settings.LiveAddPointMode == "Manual" && _LiveMapOn)
 				{
