@@ -631,7 +631,7 @@ namespace ZenlaTo
 							// Need to offset the position to the correct spot (measured in metres)
 							double tOffsetDirection = _CurrentHeading;
 							// LiveOffset is in metres, or in feet with "U.S."; Move takes metres.
-							double tOffsetDistance = Convert.ToDouble(_Settings.LiveOffset);
+							double tOffsetDistance = _Settings.LiveOffset;
 							if(_Settings.MeasurementSystem == "U.S.")
 							{
 								tOffsetDistance = tOffsetDistance / NumericConverter.MetresToFeet(1);
