@@ -587,7 +587,7 @@ namespace ZenlaTo
 					GpsToolsNET.Position tPos = objFix.Position.Copy();
 					_CurrentPosition = objFix.Position.Copy();
 					
-					if(_CurrentMappingMode == frmMain.MappingMode.GoTo)
+					if(_CurrentMappingMode == MappingMode.GoTo)
 					{
 						// SelectedIndex indexes _POIList directly, so this depends on FillPOICombo
 						// keeping both lists in step.
