@@ -143,18 +143,18 @@ namespace ZenlaTo.Lib
                 // Units per pixel on each axis. The shorter side in pixels is shrunk so both axes
                 // share one scale. For example, 200 × 100 units on a 200 × 200 area gives 1 and
                 // 0.5, so the height becomes 100.
-                double WidthHeightRatio = (this.Xmax - this.Xmin) / mapWidth;
-                double HeightWidthRatio = (this.Ymax - this.Ymin) / mapHeight;
-                if (WidthHeightRatio > HeightWidthRatio)
+                double unitsPerPixelX = (this.Xmax - this.Xmin) / mapWidth;
+                double unitsPerPixelY = (this.Ymax - this.Ymin) / mapHeight;
+                if (unitsPerPixelX > unitsPerPixelY)
                 {
-                    mapHeight = checked((int)((HeightWidthRatio / WidthHeightRatio) * mapHeight));
+                    mapHeight = checked((int)((unitsPerPixelY / unitsPerPixelX) * mapHeight));
                 }
                 else
                 {
                     // A box with zero height and width gives a NaN ratio here. Its checked
                     // conversion throws, and the exception is caught and logged below, so the map
                     // keeps its scale.
-                    mapWidth = checked((int)((WidthHeightRatio / HeightWidthRatio) * mapWidth));
+                    mapWidth = checked((int)((unitsPerPixelX / unitsPerPixelY) * mapWidth));
                 }
 
                 Loc1_Location = new Point();
