@@ -61,16 +61,16 @@ namespace ZenlaTo.Lib
 
     public class ViewsNameSort : IComparer
     {
-        private bool _Sort = true;
+        private bool _Descending = true;
 
-        public ViewsNameSort(bool SortAsc)
+        public ViewsNameSort(bool descending)
         {
-            _Sort = SortAsc;
+            _Descending = descending;
         }
 
         int IComparer.Compare(Object x, Object y)
         {
-            if (_Sort)
+            if (_Descending)
                 return ((View)y).Name.CompareTo(((View)x).Name);
             else
                 return ((View)x).Name.CompareTo(((View)y).Name);
