@@ -65,7 +65,7 @@ namespace ZenlaTo.Lib
       }
       // Callers get an object with the path "No Path" and type 0 instead of null when no layer
       // matches.
-      return new ShapeFileInfo("No Path", 0);
+      return new ShapeFileInfo("No Path", ShapeFileType.NullShape);
     }
 
     /// <summary>

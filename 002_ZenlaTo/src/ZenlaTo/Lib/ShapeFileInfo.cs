@@ -24,7 +24,7 @@ namespace ZenlaTo.Lib
     public string ShapeFileTempPath { get { return ShapeFilePath.Insert(ShapeFilePath.LastIndexOf('.'), "~"); } }
 
 
-    public ShapeFileInfo() { ShapeFilePath = ""; ShapeFileType = 0; }
+    public ShapeFileInfo() { ShapeFilePath = ""; ShapeFileType = ShapeFileType.NullShape; }
     public ShapeFileInfo(string shapeFilePath, ShapeFileType shapeFileType) { ShapeFilePath = shapeFilePath; ShapeFileType = shapeFileType; }
   }
 }
