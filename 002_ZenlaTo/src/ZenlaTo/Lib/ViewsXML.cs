@@ -20,7 +20,6 @@ namespace ZenlaTo.Lib
     {
       Views v = Views.GetInstance();
       View vw = new View();
-      Layer lyr = new Layer();
 
       // With no file there is nothing to load, and the Views collection is left as it is.
       if (!System.IO.File.Exists(RecordsFileName)) return;
